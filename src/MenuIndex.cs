@@ -1,0 +1,36 @@
+/// <summary>
+/// Where the menus stand; MenuManager.BackButton and the popups read it to know what to close.
+/// </summary>
+public enum MenuIndex {
+	atMainMenu,
+	atRaceMenu,
+	atRaceSubMenu,
+	atStreetRaceMenu,
+	atRankingRaceMenu,
+	atMostWantedMenu,
+	atCriminalMenu,
+	atBossRaceMenu,
+	atGarageMenu,
+	atPurchaseCarMenu,
+	atShowRoom,
+	atCustomizeMenu,
+	atCarUpgradeMenu,
+	atCust_frm_Grg,
+	atCust_frm_ShowRoom,
+	atGrg_frm_Cust,
+	atPur_frm_Cust,
+	atUpg_frm_Grg,
+	atUpg_frm_Showroom,
+	atUpg_frm_Race,
+	atGrg_frm_BossRace,
+	atGrg_frm_RaceMenu,
+	atQuickBoost,
+	atBoostActivated,
+	atPowerPreActivated,
+	atNoCoins_frm_Quickboost,
+	atRewardMenu,
+	atRwrd_from_QuickBoost,
+	atGoldExch,
+	atSilverExch,
+	atLocalStats
+}
