@@ -39,7 +39,8 @@ public class MeterScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The start is perfect when the pedal holds the needle inside the band at the launch.
+	/// The start is perfect when the pedal holds the needle inside the band at the launch; the
+	/// needle then drops as for a gear change.
 	/// </summary>
 	IEnumerator Launch () {
 		yield return new WaitForSeconds (CountDown);
@@ -48,6 +49,7 @@ public class MeterScript : MonoBehaviour {
 		currentGear = 1;
 		MeterSpeed = MeterUpSpeed;
 		launched = true;
+		StartCoroutine (ShiftGears ());
 		Player.SendMessage ("EnableControls");
 		Enemy.SendMessage ("EnableControls");
 		Timer.StartTimer ();

@@ -20,6 +20,8 @@ namespace UnityEngine
 		public static string LoadedLevelName => LoadedLevel < 0 ? "" : scenes[LoadedLevel].name;
 
 		internal static readonly List<GameObject> Objects = new List<GameObject> ();
+		/// <summary>The live objects, in the order they were made.</summary>
+		public static IReadOnlyList<GameObject> AllObjects => Objects;
 		internal static readonly List<Coroutine> Coroutines = new List<Coroutine> ();
 		internal static bool Building;
 		static readonly List<(string name, Action build)> scenes = new List<(string, Action)> ();

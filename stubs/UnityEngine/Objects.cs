@@ -56,6 +56,8 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () where T : class => components.OfType<T> ().FirstOrDefault ();
+		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
+		public T[] GetComponents<T> () where T : class => components.OfType<T> ().ToArray ();
 
 		public void SetActive (bool value)
 		{
@@ -105,12 +107,13 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName) => SendMessage (methodName, null);
 
-		public void SendMessage (string methodName, object value)
+		public void SendMessage (string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
 			foreach (var c in components.ToArray ())
 				if (c is MonoBehaviour) received |= Engine.Invoke (c, methodName, value);
-			if (!received) Engine.Report ("error", "SendMessage " + methodName + " has no receiver! (" + name + ")");
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Engine.Report ("error", "SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
 		public static GameObject Find (string name) =>
@@ -121,6 +124,8 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag (string tag) => FindWithTag (tag);
 	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
