@@ -89,23 +89,36 @@ namespace Host
 		{
 			var text = new StringBuilder ();
 			text.AppendLine ("== " + Engine.LoadedLevelName + " (" + Time.time.ToString ("0.00", CultureInfo.InvariantCulture) + " s)");
-			foreach (var go in Engine.AllObjects.Where (g => g.transform.parent == null && g.activeSelf)) Describe (go, 0, text);
+			var roots = Engine.AllObjects.Where (g => g.transform.parent == null && g.activeSelf).ToArray ();
+			text.AppendLine (string.Join (", ", roots.Where (g => Details (g) == "" && Children (g).Length == 0).Select (g => g.name)));
+			foreach (var go in roots.Where (g => Details (g) != "" || Children (g).Length > 0)) Describe (go, 0, text);
 			return text.ToString ();
 		}
 
+		/// <summary>An object and its active children; children with nothing to tell share one line.</summary>
 		static void Describe (GameObject go, int depth, StringBuilder text)
 		{
-			text.Append (' ', 2 * depth).Append (go.name);
-			if (go.GetComponent<UILabel> () is UILabel label) text.Append (label.enabled ? " \"" + label.text + "\"" : " (text hidden)");
+			text.Append (' ', 2 * depth).Append (go.name).AppendLine (Details (go));
+			var children = Children (go);
+			var plain = children.Where (g => Details (g) == "" && Children (g).Length == 0).ToArray ();
+			if (plain.Length > 1) text.Append (' ', 2 * depth + 2).AppendLine (string.Join (", ", plain.Select (g => g.name)));
+			foreach (var child in children.Where (g => plain.Length < 2 || !plain.Contains (g))) Describe (child, depth + 1, text);
+		}
+
+		static GameObject[] Children (GameObject go) =>
+			Enumerable.Range (0, go.transform.childCount).Select (i => go.transform.GetChild (i).gameObject).Where (g => g.activeSelf).ToArray ();
+
+		static string Details (GameObject go)
+		{
+			string details = "";
+			if (go.GetComponent<UILabel> () is UILabel label) details += label.enabled ? " \"" + label.text + "\"" : " (text hidden)";
 			if (go.GetComponent<UISprite> () is UISprite sprite) {
-				if (sprite.spriteName != null) text.Append (" [" + sprite.spriteName + "]");
-				if (sprite.fillAmount < 1) text.Append (" fill " + sprite.fillAmount.ToString ("0.00", CultureInfo.InvariantCulture));
+				if (sprite.spriteName != null) details += " [" + sprite.spriteName + "]";
+				if (sprite.fillAmount < 1) details += " fill " + sprite.fillAmount.ToString ("0.00", CultureInfo.InvariantCulture);
 			}
-			if (go.GetComponent<Collider> () is Collider c && !c.isTrigger && !c.enabled) text.Append (" (disabled)");
-			if (Kit.Clicks.TryGetValue (go, out var click)) text.Append (" -> " + click.Method.DeclaringType.Name + "." + click.Method.Name);
-			text.AppendLine ();
-			for (int i = 0; i < go.transform.childCount; i++)
-				if (go.transform.GetChild (i).gameObject.activeSelf) Describe (go.transform.GetChild (i).gameObject, depth + 1, text);
+			if (go.GetComponent<Collider> () is Collider c && !c.isTrigger && !c.enabled) details += " (disabled)";
+			if (Kit.Clicks.TryGetValue (go, out var click)) details += " -> " + click.Method.DeclaringType.Name + "." + click.Method.Name;
+			return details;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Host
 	/// The scene data, plain and made up: 25 cars (five a season), five boss seasons of ten
 	/// opponents and three criminals.
 	/// </summary>
-	static class Data
+	public static class Data
 	{
 		public const int Cars = 25;
 		public const int Opponents = 10;
