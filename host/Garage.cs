@@ -363,6 +363,17 @@ namespace Host
 			boss.OponentsSpriteHandler = races.OponentsSpriteHandler = ladder;
 			races.Stage_OponentMainAvatar = Many ("OponentAvatar", races.Diffi_Score_Prnt, 5);
 			races.DisableBossButtons = new GameObject[0];
+			foreach (var card in new[] { "OponentName", "RideName", "RideLevel", "Age", "Profession", "DriveStyle", "Strength", "ChallengeString" }) {
+				var label = Label (card, boss.gameObject);
+				typeof (RaceMenuBehaviour).GetField (card).SetValue (races, label);
+				typeof (BossRaceSubMenuBehaviour).GetField (card).SetValue (boss, label);
+			}
+			races.CurrentProgress = Label ("CurrentProgress", boss.gameObject);
+			boss.RideScore = races.RideScore;
+			boss._0_lvl_hurdle = races._0_lvl_hurdle;
+			boss._1_lvl_hurdle = races._1_lvl_hurdle;
+			boss._2_lvl_hurdle = races._2_lvl_hurdle;
+			boss._3_lvl_hurdle = races._3_lvl_hurdle;
 			Fill (boss);
 			Button ("FightButton", boss.gameObject, onClick: races.PlayBossRace).AddComponent<ClickAudio> ().myaudio = MyAudio.GoRace;
 

@@ -6,7 +6,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		public const float FinishZ = 700;
+		public const float FinishZ = 1400;
 
 		/// <summary>
 		/// The drag strip: every car of the game on each side (the activators turn on the raced
@@ -139,7 +139,8 @@ namespace Host
 			car.CarName = car.OldCarName = name;
 			car.GearSpeed = Data.GearSpeed (i);
 			car.MaxSpeed = car.GearSpeed.Last ();
-			car.RMP_Multiplier = 6;
+			car.MeterUp = 65;
+			car.RMP_Multiplier = 4;
 			car.BrakePower = 12;
 			car.Nos_Multiplier = new[] { 1, 2.2f, 2.6f, 3 };
 			car.FinisObj = finish.transform;

@@ -359,8 +359,7 @@ public class CarCustomizeMenu : MonoBehaviour
 			if(datamanager.CurrentGoldCoins >= carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID])
 			{
 				carsmanager.cars_specs[OnScreenCarID].PurchaseVinyl(OnscreenVinylID,OnScreenVinylColorID);
-				// Both currencies go through decCoin with the same cost.
-				datamanager.decCoin(carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID]);
+				datamanager.decGold(carsmanager.cars_specs[OnScreenCarID].VinylCost[OnscreenVinylID]);
 				PurchaseButton.SetActive(false);
 				GoldCoins.SetActive (false);
 				audiomanager.PlayFXDelay (0, 0.15f);

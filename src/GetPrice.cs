@@ -13,7 +13,8 @@ public class GetPrice : MonoBehaviour {
 	public ScoreType ScoreType;
 
 	void Start () {
-	
+		StartCoroutine (WaitPrize ());
+		StartCoroutine (PrizeSound ());
 	}
 	//--------------Depends on the Game Type-----------
 	void Awake ()

@@ -34,7 +34,6 @@ public class MeterScript : MonoBehaviour {
 	void Start () {
 		Player = GameObject.FindWithTag ("Player").GetComponent<FF_DragCarController> ();
 		Enemy = GameObject.FindWithTag ("Enemy").GetComponent<FF_DragAIController> ();
-		MeterUpSpeed = Player.MeterUp;
 		StartCoroutine (Launch ());
 	}
 

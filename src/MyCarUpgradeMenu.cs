@@ -264,11 +264,10 @@ public class MyCarUpgradeMenu : MonoBehaviour {
 				Upg_Gear_Label.GetComponent<UILabel> ().text = "" + cars_specs [C_CarID].GearUpgrade_Value [C_Car_GearBoxStage + 1];
 				Gear_Inc_Effect.SetActive (true);
 				if (C_Car_GearBoxStage != 0) {
-					// The gearbox score is taken from EngineUpgrade, not GearUpgrade. With 20,
-					// stage 0 gives 20 + 10 + 12 = 42.
-					Upgrade_Score = EngineUpgrade;
+					// With GearUpgrade 20, stage 0 gives 20 + 10 + 12 = 42.
+					Upgrade_Score = GearUpgrade;
 				} else {
-					Upgrade_Score = EngineUpgrade+EngineUpgrade/2+12;
+					Upgrade_Score = GearUpgrade+GearUpgrade/2+12;
 				}
 				Upgraded_Score_Label.text = "" + (C_Car_Score + Upgrade_Score);
 			}

@@ -746,28 +746,26 @@ public class RaceMenuBehaviour : MonoBehaviour {
             MissionManager.PlayerCarScore = carsmanager.C_CarScore;
             MissionManager.PlayerCarName = carsmanager.cars_specs[carsmanager.C_CarID].myName;
             MissionManager.PlayerCarCategory = carsmanager.cars_specs[carsmanager.C_CarID].engineclass;
-			// EnemyID and EnemyIndex come from separate draws; the enemy name and engine class
-			// below follow EnemyID.
 			switch(datamanager.PlayerCurrentLevel){
 				case 1:
 					EnemyID = Random.Range(0,5);
-					MissionManager.EnemyIndex = Random.Range(0,5);
+					MissionManager.EnemyIndex = EnemyID;
 				break;
 				case 2:
 					EnemyID = Random.Range(5,10);
-					MissionManager.EnemyIndex = Random.Range(5,10);
+					MissionManager.EnemyIndex = EnemyID;
 				break;
 				case 3:
 					EnemyID = Random.Range(10,15);
-					MissionManager.EnemyIndex = Random.Range(10,15);
+					MissionManager.EnemyIndex = EnemyID;
 				break;
 				case 4:
 					EnemyID = Random.Range(15,20);
-					MissionManager.EnemyIndex = Random.Range(15,20);
+					MissionManager.EnemyIndex = EnemyID;
 				break;
 				case 5:
 					EnemyID = Random.Range(20,25);
-					MissionManager.EnemyIndex = Random.Range(20,25);
+					MissionManager.EnemyIndex = EnemyID;
 				break;
 			}
             // This second roll, C-20..C+9, is the score actually sent to the race and is separate

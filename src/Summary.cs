@@ -152,7 +152,7 @@ public class Summary : MonoBehaviour
 			PlayerPrefs.SetInt ("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", tempCoins - 1);
 			PlayerPrefs.SetInt ("isRankingtRacePlayed", 1);
 		}
-		if (MissionManager.RaceType == "StreetRqace" && MissionManager.isRaceWon) {
+		if (MissionManager.RaceType == "StreetRace" && MissionManager.isRaceWon) {
 			PlayerPrefs.SetInt ("isStreetRacePlayed", 1);
 		}
 		MissionManager.isRacemenu = true;

@@ -47,7 +47,7 @@ namespace Tests
 			var play = new Play ();
 			play.Do ("wait 2.1", "tap Update", "wait 0.2", "tap PlayTutorialButton", "wait 0.2");
 			play.Drive (shifts: 0);
-			play.Do ("wait 25");
+			play.Do ("wait 40");
 			Assert.Equal ("Garage", play.Scene);
 			Assert.Equal (1, PlayerPrefs.GetInt ("isFirstRunFailed"));
 			Assert.Equal (1, PlayerPrefs.GetInt ("isFirstRun"));
