@@ -223,7 +223,7 @@ namespace Host
 				var price = Label (label, panel, "0").gameObject.AddComponent<GetPrice> ();
 				price.ScoreType = type;
 				price.mydelay = delay;
-				price.clip = Clip ("CoinTick", 0.2f);
+				price.clip = Clip ("CoinTick", 2);
 				Source (price.gameObject);
 				typeof (Summary).GetField (label).SetValue (stats, price.GetComponent<UILabel> ());
 			}

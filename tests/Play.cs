@@ -38,6 +38,13 @@ namespace Tests
 			return play;
 		}
 
+		/// <summary>From the main menu to the start of a street race against the given rival score.</summary>
+		public void StreetRace (int rivalScore = 11)
+		{
+			PlayerPrefs.SetInt ("StreetRaceScore", rivalScore);
+			Do ("tap RaceButton", "wait 0.1", "tap StreetRaceButton", "wait 0.2");
+		}
+
 		public static void Set (string key, object value)
 		{
 			if (value is int i) PlayerPrefs.SetInt (key, i);
@@ -67,6 +74,12 @@ namespace Tests
 				while (perfect && meter.GasFill.fillAmount < 0.7f) Do ("wait 0.04");
 				Do ("tap ShiftButton");
 			}
+		}
+
+		/// <summary>Lets the game run until the condition holds (or the seconds are up).</summary>
+		public void WaitFor (Func<bool> condition, float seconds = 60)
+		{
+			for (float t = 0; t < seconds && !condition (); t += 0.1f) Do ("wait 0.1");
 		}
 
 		public string Output => output.ToString ();

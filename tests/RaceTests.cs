@@ -82,5 +82,134 @@ namespace Tests
 			play.Do ("wait 2");
 			Assert.True (meter.GasFill.fillAmount <= 0.26f);
 		}
+
+		[Fact]
+		public void AStreetRaceDrivenWellIsWonAndItsTimesSaved ()
+		{
+			var play = Play.Returning ();
+			play.StreetRace ();
+			Assert.Equal (Scenes.Race, play.Scene);
+			play.Drive ();
+			play.WaitFor (() => Play.Shown ("WinSprite"));
+			Assert.False (Play.Shown ("GameStats"));
+			Assert.True (MissionManager.isRaceWon);
+			Assert.True (Play.Get<FF_DragAIController> ().transform.position.z < Scenes.FinishZ + 100);
+			Assert.Equal (MissionManager.RaceTime, PlayerPrefs.GetString ("Car+Sparrow_LastRunTime"));
+			Assert.Equal (MissionManager.RaceTime, PlayerPrefs.GetString ("Season_1_BesttimeString"));
+			Assert.True (PlayerPrefs.GetInt ("Season_1_Besttime") > 5000);
+			play.Do ("wait 4");
+			Assert.Contains ("plays WinClip", play.Output);
+			Assert.True (Play.Shown ("GameStats"));
+			Assert.DoesNotContain ("[error]", play.Output);
+		}
+
+		[Fact]
+		public void ARaceNotShiftedIsLostWithRetryAndOnlyTheStartPaid ()
+		{
+			var play = Play.Returning ();
+			play.StreetRace ();
+			play.Drive (shifts: 0);
+			play.Do ("wait 45");
+			Assert.True (Play.Shown ("LoseSprite"));
+			Assert.False (MissionManager.isRaceWon);
+			Assert.Contains ("plays LoseClip", play.Output);
+			Assert.Equal (30, MissionManager.OverallScore);
+			Assert.True (Play.Shown ("EnemyWin"));
+			Assert.Equal (MissionManager.RaceTime, PlayerPrefs.GetString ("Car+Sparrow_LastRunTime"));
+			Assert.Equal (0, PlayerPrefs.GetInt ("Season_1_Besttime"));
+			var log = play.Do ("tap RetryButton", "wait 0.1");
+			Assert.Contains ("[scene] Miami_Drag", log);
+			Assert.False (Play.Get<MeterScript> ().launched);
+		}
+
+		[Theory]
+		[InlineData (999999, true)]
+		[InlineData (1000, false)]
+		public void ABetterTimeBeatsTheSeasonBestAndPaysGold (int best, bool beaten)
+		{
+			var play = Play.Returning ();
+			PlayerPrefs.SetInt ("Season_1_Besttime", best);
+			play.StreetRace ();
+			play.Drive ();
+			play.Do ("wait 16");
+			Assert.Equal (beaten, PlayerPrefs.GetInt ("Season_1_Besttime") < best);
+			Assert.Equal (beaten ? 3 : 0, PlayerPrefs.GetInt ("Gold"));
+			Assert.Equal (beaten, Play.Find ("BestTimeObject").activeSelf);
+			Assert.False (MissionManager.isBestTime);
+		}
+
+		[Fact]
+		public void NitroBoostsTheCarOnceAndRunsOut ()
+		{
+			var play = Tutorial ();
+			play.Do ("wait 1", "press GasPedal", "wait 2");
+			var car = Play.Get<FF_DragCarController> ();
+			var log = play.Do ("tap NosButton", "wait 0.1", "tap NosButton");
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (log, "plays once NosAudio"));
+			Assert.True (car.NosValue > 1);
+			Assert.True (Play.Get<MeterScript> ().NosMultiplier > 1);
+			play.Do ("wait 4");
+			Assert.False (Play.Shown ("NosButton"));
+			Assert.Equal (1, car.NosValue);
+			Assert.Equal (1, Play.Find ("PlayerMeter").GetComponent<MeterScript> ().NosMultiplier);
+		}
+
+		[Fact]
+		public void PauseFreezesTheRaceAndMainMenuAsksFirst ()
+		{
+			var play = Play.Returning ();
+			play.StreetRace ();
+			play.Do ("wait 4");
+			var log = play.Do ("tap PauseButton");
+			Assert.Equal (0, Time.timeScale);
+			Assert.True (AudioListener.pause);
+			Assert.Contains ("[ad]", log);
+			float z = Play.Get<FF_DragCarController> ().transform.position.z;
+			play.Do ("wait 2");
+			Assert.Equal (z, Play.Get<FF_DragCarController> ().transform.position.z);
+			play.Do ("tap ResumeButton", "wait 0.5");
+			Assert.Equal (1, Time.timeScale);
+			Assert.False (AudioListener.pause);
+			Assert.True (Play.Get<FF_DragCarController> ().transform.position.z > z);
+
+			play.Do ("tap PauseButton", "tap MainMenuButton");
+			Assert.True (Play.Shown ("Prompt"));
+			play.Do ("tap NoButton");
+			Assert.True (Play.Shown ("PauseMenu"));
+			Assert.Equal (Scenes.Race, play.Scene);
+			play.Do ("tap MainMenuButton", "tap YesButton", "wait 0.1");
+			Assert.Equal ("Garage", play.Scene);
+			Assert.Equal (1, Time.timeScale);
+			Assert.False (AudioListener.pause);
+		}
+
+		[Fact]
+		public void TheSummaryCountsUpTheRewardsAndContinueSavesThem ()
+		{
+			var play = Play.Returning (coins: 100, gold: 2);
+			play.StreetRace ();
+			play.Drive ();
+			play.WaitFor (() => Play.Shown ("GameStats"));
+			int score = MissionManager.VinylReward + MissionManager.RaceReward + 4 * 15 + 30;
+			Assert.Equal (score, MissionManager.OverallScore);
+			Assert.False (Play.Shown ("RetryButton"));
+			play.Do ("wait 40");
+			Assert.Equal ("" + MissionManager.RaceReward, Play.Text ("RaceReward"));
+			Assert.Equal ("60", Play.Text ("PerfectShift"));
+			Assert.Equal ("30", Play.Text ("PerfectStart"));
+			Assert.Equal ("" + score, Play.Text ("OverallReward"));
+			Assert.Equal (MissionManager.RaceTime, Play.Text ("RaceTime"));
+			Assert.Equal ("Sparrow", Play.Text ("PlayerCarName"));
+
+			play.Do ("tap ContinueButton");
+			Assert.Equal (100 + score, PlayerPrefs.GetInt ("Coins"));
+			Assert.Equal (2, PlayerPrefs.GetInt ("Gold"));
+			Assert.Equal (0.8046f, PlayerPrefs.GetFloat ("DistanceTravel"));
+			Assert.Equal (1, PlayerPrefs.GetInt ("isStreetRacePlayed"));
+			play.Do ("wait 0.2");
+			Assert.Equal ("Garage", play.Scene);
+			Assert.True (Play.Shown ("RaceMenu"));
+			Assert.Equal ("" + (100 + score), Play.Text ("CoinsLabel"));
+		}
 	}
 }
