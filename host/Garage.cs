@@ -217,6 +217,8 @@ namespace Host
 			buy.AddComponent<ClickAudio> ().myaudio = MyAudio.CarPurchase;
 			dealer.PurchaseButton = buy;
 			Fill (dealer, dealer.CarShowCaseMenu);
+			Clicks[dealer.PurchaseButton] = Clicks[dealer.Pro_PurchaseButton] = dealer.PurchaseCar;
+			Clicks[dealer.SelectCarButton] = dealer.SelectCar;
 
 			var garage = Obj<GarageMenu> ("GarageMenuChild", dealer.GarageMenu);
 			menu.GarageMenuChild = garage.gameObject;
@@ -235,6 +237,8 @@ namespace Host
 			select.AddComponent<ClickAudio> ().myaudio = MyAudio.CarEquip;
 			garage.SelectCarButton = select;
 			Fill (garage);
+			Clicks[select] = garage.SelectCar;
+			Button ("CustomizeButton", dealer.MenuButtons, onClick: garage.CutomizeCar);
 		}
 
 		static void Customize (MenuManager menu, CarCustomizeMenu customize, CarsManager cars, GameData data)
@@ -246,6 +250,8 @@ namespace Host
 			customize.VinylColor = Palette;
 			customize.vinylIcons = Many ("VinylIcon", customize.gameObject, Data.Vinyls);
 			Fill (customize);
+			Clicks[customize.PurchaseButton] = customize.PurchaseVinyl;
+			Clicks[customize.ApplyButton] = customize.ApplyVinyl;
 		}
 
 		static void Upgrades (MenuManager menu, MyCarUpgradeMenu upgrades, CarsManager cars, GameData data)
@@ -279,6 +285,7 @@ namespace Host
 			upgrades.BodyUpgrade = 4;
 			upgrades.TurboUpgrade = 9;
 			Fill (upgrades);
+			Clicks[upgrades.PurchaseButton] = upgrades.UpgradeCar;
 		}
 
 		static void RaceMenu (MenuManager menu, RaceMenuBehaviour races, GameObject panel, OponentsManager opponents,
@@ -432,6 +439,8 @@ namespace Host
 			video.VideoAvaileDes = Obj ("VideoAvaileDes", video.RewardMenu, false);
 			video.VideoNotAvailDes = Obj ("VideoNotAvailDes", video.RewardMenu, false);
 			Fill (video, video.RewardCollectedMenu);
+			Clicks[video.GoldRewardButton] = video.ShowGoldRewardVideo;
+			Clicks[video.SilverRewardButton] = video.ShowSilverRewardVideo;
 
 			int[][] offers = { new[] { 1, 500 }, new[] { 5, 3000 }, new[] { 10, 7000 } };
 			foreach (var exchange in new[] { gold, silver }) {
@@ -479,6 +488,8 @@ namespace Host
 				car.Colors = Palette;
 				car.StockColor = new Color (0.8f, 0.8f, 0.8f);
 				Fill (car);
+				Clicks[car.BuyButton] = car.Buy;
+				Clicks[car.SelectButton] = car.SelectCar;
 				manager.CarSpecs[i] = car.gameObject;
 				manager.CarInUse[i] = Obj ("LegacyModel_" + names[i], root, false);
 			}

@@ -13,7 +13,7 @@ namespace Host
 	/// a label or sprite widget, a blank texture, clip or material; under the
 	/// component's object or the given parent.
 	/// </summary>
-	static class Kit
+	public static class Kit
 	{
 		public static readonly Color[] Palette = {
 			new Color (1, 0, 0), new Color (0, 0, 1), new Color (0, 1, 0), new Color (1, 1, 0),

@@ -274,7 +274,7 @@ public class CarSpecs:MonoBehaviour{
 
 			mymaterial.SetFloat ("_decalPower", 0);
 		} else {
-			CurrentTexture = myTextures [1];
+			CurrentTexture = myTextures [CurrentVinylIndex];
 
 			mymaterial.SetTexture ("_DecalMask", CurrentTexture);
 			mymaterial.SetTexture ("_DecalTex", CurrentTexture);

@@ -38,6 +38,13 @@ namespace Tests
 			return play;
 		}
 
+		/// <summary>Starts the game again on the same save, up to the Garage.</summary>
+		public void Restart ()
+		{
+			Scenes.Boot ();
+			Do ("wait 2.1", "tap Update", "wait 0.2");
+		}
+
 		/// <summary>From the main menu to the start of a street race against the given rival score.</summary>
 		public void StreetRace (int rivalScore = 11)
 		{

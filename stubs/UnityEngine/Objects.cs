@@ -116,8 +116,17 @@ namespace UnityEngine
 				Engine.Report ("error", "SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
+		/// <summary>An active object by name, or by a path of names ("Panel/Button").</summary>
 		public static GameObject Find (string name) =>
-			Engine.Objects.FirstOrDefault (g => g.name == name && g.activeInHierarchy);
+			Engine.Objects.FirstOrDefault (g => g.activeInHierarchy && g.Matches (name.Split ('/')));
+
+		bool Matches (string[] path)
+		{
+			var t = transform;
+			for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.gameObject.name != path[i]) return false;
+			return true;
+		}
 
 		public static GameObject FindWithTag (string tag) =>
 			Engine.Objects.FirstOrDefault (g => g.tag == tag && g.activeInHierarchy);
