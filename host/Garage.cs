@@ -410,9 +410,15 @@ namespace Host
 
 			Fill (races);
 
-			// Quick boost out of coins leads back to the boost popup through this index.
-			var boostPanel = menu.QuickBoostPopUp.GetComponent<MyBehaviour> ();
-			boostPanel.MyContentsToDisplay = sub;
+			// The popups' answers.
+			menu.QuickBoostPopUp.GetComponent<MyBehaviour> ().MyContentsToDisplay = sub;
+			Button ("NoThanksButton", menu.QuickBoostPopUp, onClick: races.NoThanks);
+			Button ("CloseButton", menu.PowerAlreadyActivatedPopUp, onClick: races.NoThanks);
+			Button ("NoThanksButton", menu.UpgradeReqPopUp, onClick: races.NoThanks);
+			Button ("RaceAnywayButton", menu.UpgradeReqPopUp, onClick: races.RaceAnyway);
+			Button ("UpgradeCarButton", menu.UpgradeReqPopUp, onClick: races.UpgradeCar);
+			Button ("NoThanksButton", menu.ChangeCarPopUp, onClick: races.NoThanks);
+			Button ("GoToGarageButton", menu.ChangeCarPopUp, onClick: races.GoToGarage);
 		}
 
 		static void Stats (GameData data, GameObject stats)

@@ -139,7 +139,7 @@ namespace Host
 			car.CarName = car.OldCarName = name;
 			car.GearSpeed = Data.GearSpeed (i);
 			car.MaxSpeed = car.GearSpeed.Last ();
-			car.MeterUp = 65;
+			car.MeterUp = 55;
 			car.RMP_Multiplier = 4;
 			car.BrakePower = 12;
 			car.Nos_Multiplier = new[] { 1, 2.2f, 2.6f, 3 };

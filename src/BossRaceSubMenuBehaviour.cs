@@ -71,6 +71,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         level = MyLevel_Details[PlayerLevel - 1];
         OponentsSpriteHandler.Enablehandler(PlayerLevel, CurrentOponent);
+        OponentsSpriteHandler.OponentsSpriteEnabling();
+        OponentsSpriteHandler.EnableMainOponentAvatar();
         HardnessLvl = level.DifficulityLevelCalculation();
 
         carsmanager.Dis_Cars();

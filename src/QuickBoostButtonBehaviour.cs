@@ -13,6 +13,7 @@ public class QuickBoostButtonBehaviour : MonoBehaviour
 		// An exact gold balance is enough.
 		if(datamanager.CurrentGoldCoins >= MyGoldCOins)
 		{
+			datamanager.decGold(MyGoldCOins);
 			QuickbootPressed();
 		}
 		else 
