@@ -447,6 +447,10 @@ namespace Host
 			Fill (video, video.RewardCollectedMenu);
 			Clicks[video.GoldRewardButton] = video.ShowGoldRewardVideo;
 			Clicks[video.SilverRewardButton] = video.ShowSilverRewardVideo;
+			Button ("GoldExchangeButton", video.RewardMenu, onClick: video.ShowGoldExchangeMenu);
+			Button ("SilverExchangeButton", video.RewardMenu, onClick: video.ShowSilverExchangeMenu);
+			Button ("BackButton", video.MyContent, onClick: video.GoBack);
+			Button ("OkButton", video.RewardCollectedMenu, onClick: video.RewardCollectedBack);
 
 			int[][] offers = { new[] { 1, 500 }, new[] { 5, 3000 }, new[] { 10, 7000 } };
 			foreach (var exchange in new[] { gold, silver }) {
@@ -460,6 +464,8 @@ namespace Host
 				exchange.Gold = Obj ("Gold", exchange.CoinsCollectedPopUP, false);
 				exchange.Silver = Obj ("Silver", exchange.CoinsCollectedPopUP, false);
 				exchange.Coins = Label ("Coins", exchange.CoinsCollectedPopUP);
+				Button ("OkButton", exchange.CoinsCollectedPopUP, onClick: exchange.ExchangedPopUPBack);
+				Button ("BackButton", exchange.MyContent, onClick: exchange.GoBack);
 				foreach (var offer in offers) {
 					var button = Button<MyOffer> ((toSilver ? "Gold_" : "Silver_") + (toSilver ? offer[0] : offer[1] * 2), exchange.MyContent);
 					button.isGoldExchange = toSilver;
