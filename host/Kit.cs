@@ -88,7 +88,6 @@ namespace Host
 					else if (t == typeof (Cubemap)) value = new Cubemap (n);
 					else if (t == typeof (Material)) value = new Material (n);
 					if (value != null) f.SetValue (component, value);
-					if (value != null && Environment.GetEnvironmentVariable ("FILL_LOG") != null) Console.Error.WriteLine ("fill " + component.GetType ().Name + "." + n + " : " + t.Name);
 				}
 			return component;
 		}

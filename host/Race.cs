@@ -145,17 +145,26 @@ namespace Host
 			car.Nos_Multiplier = new[] { 1, 2.2f, 2.6f, 3 };
 			car.FinisObj = finish.transform;
 			car.PosFill = position;
-			car.Wheeles = Many ("Wheel", car.gameObject, 4, true);
-			foreach (var wheel in car.Wheeles) wheel.AddComponent<Animation> ();
-			car.Anim = Obj ("Body", car.gameObject);
-			car.Anim.AddComponent<Animation> ();
+			(car.Wheeles, car.Anim) = Chassis (car.gameObject, "PlayerCar", "Body_" + name);
 			car.NosEffect = Many ("NosFlame", car.gameObject, 2);
 			Source (car.gameObject, Clip ("GearShift", 0.5f));
-			Obj ("Collider", car.gameObject, tag: "PlayerCar").AddComponent<BoxCollider> ();
-			var scroll = Fill (car.gameObject.AddComponent<ScrollCarEnv> ());
-			scroll.CarBody = new Material ("Body_" + name);
 			Fill (car);
 			return car;
+		}
+
+		/// <summary>
+		/// What every car has: turning wheels, an animated body, a collider on the track (tagged for
+		/// FinishLine) and the scrolling environment on its own body material.
+		/// </summary>
+		static (GameObject[] wheels, GameObject body) Chassis (GameObject car, string colliderTag, string material)
+		{
+			var wheels = Many ("Wheel", car, 4, true);
+			foreach (var wheel in wheels) wheel.AddComponent<Animation> ();
+			var body = Obj ("Body", car);
+			body.AddComponent<Animation> ();
+			Obj ("Collider", car, tag: colliderTag).AddComponent<BoxCollider> ();
+			Fill (car.AddComponent<ScrollCarEnv> ()).CarBody = new Material (material);
+			return (wheels, body);
 		}
 
 		static FF_DragCarController PlayerCar (int i, FinishLine finish, UISprite position)
@@ -196,13 +205,7 @@ namespace Host
 			car.PosFill = position;
 			car.GasFill = meter.GasFill;
 			car.myMeter = meter;
-			car.Wheeles = Many ("Wheel", car.gameObject, 4, true);
-			foreach (var wheel in car.Wheeles) wheel.AddComponent<Animation> ();
-			car.Anim = Obj ("Body", car.gameObject);
-			car.Anim.AddComponent<Animation> ();
-			Obj ("Collider", car.gameObject, tag: "EnemyCar").AddComponent<BoxCollider> ();
-			var scroll = Fill (car.gameObject.AddComponent<ScrollCarEnv> ());
-			scroll.CarBody = new Material ("RivalBody_" + Data.CarNames[i]);
+			(car.Wheeles, car.Anim) = Chassis (car.gameObject, "EnemyCar", "RivalBody_" + Data.CarNames[i]);
 			var paint = car.gameObject.AddComponent<GetCustomizationData> ();
 			paint.CarsColours = Palette;
 			paint.Vinyls = Enumerable.Range (0, Data.Vinyls).Select (v => (Texture)new Texture2D ("Vinyl_" + v)).ToArray ();

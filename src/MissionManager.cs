@@ -1,10 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// The race set-up carried between scenes in static fields: the menus fill it before loading the
 /// race, and the race scene and its summary read it back.
 /// </summary>
-public class MissionManager : MonoBehaviour {
+public static class MissionManager {
 
 	public static int PlayerIndex;
 	public static int PlayerCarScore;
