@@ -169,7 +169,7 @@ namespace Host
 			Customize (menu, customize, cars, data);
 			Upgrades (menu, upgrades, cars, data);
 			RaceMenu (menu, races, raceMenu.gameObject, opponents, seasons, cars, data, notifications);
-			Stats (data, stats);
+			Fill (data, stats);
 			Rewards (menu, video, goldExchange, silverExchange, data);
 			LegacyShowroom ();
 			Fill (menu, popups);
@@ -419,11 +419,6 @@ namespace Host
 			Button ("UpgradeCarButton", menu.UpgradeReqPopUp, onClick: races.UpgradeCar);
 			Button ("NoThanksButton", menu.ChangeCarPopUp, onClick: races.NoThanks);
 			Button ("GoToGarageButton", menu.ChangeCarPopUp, onClick: races.GoToGarage);
-		}
-
-		static void Stats (GameData data, GameObject stats)
-		{
-			Fill (data, stats);
 		}
 
 		static void Rewards (MenuManager menu, VideoAddReviewPopUp video, OfferManager gold, OfferManager silver, GameData data)
