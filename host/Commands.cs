@@ -43,7 +43,7 @@ namespace Host
 
 		static void Guard (Action action)
 		{
-			try { action (); } catch (Exception e) { Engine.Report ("error", e.GetType ().Name + ": " + e.Message + " " + e.StackTrace?.Split ('\n')[0].Trim ()); }
+			try { action (); } catch (Exception e) { Engine.ReportException (e); }
 		}
 
 		static void Touch (string name, Action<GameObject> deliver)
@@ -76,8 +76,7 @@ namespace Host
 				try {
 					if (m.Invoke (c, values) is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine (routine);
 				} catch (TargetInvocationException e) {
-					var inner = e.InnerException;
-					Engine.Report ("error", inner.GetType ().Name + ": " + inner.Message + " " + inner.StackTrace?.Split ('\n')[0].Trim ());
+					Engine.ReportException (e.InnerException);
 				}
 				return;
 			}

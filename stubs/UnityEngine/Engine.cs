@@ -164,7 +164,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void ReportException (Exception e)
+		public static void ReportException (Exception e)
 		{
 			string where = (e.StackTrace ?? "").Split ('\n').Select (l => l.Trim ()).FirstOrDefault (l => l.Length > 0) ?? "";
 			Report ("error", e.GetType ().Name + ": " + e.Message + " " + where);
