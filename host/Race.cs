@@ -148,6 +148,7 @@ namespace Host
 			(car.Wheeles, car.Anim) = Chassis (car.gameObject, "PlayerCar", "Body_" + name);
 			car.NosEffect = Many ("NosFlame", car.gameObject, 2);
 			Source (car.gameObject, Clip ("GearShift", 0.5f));
+			car.gameObject.AddComponent<IsPlay> ();
 			Fill (car);
 			return car;
 		}
@@ -228,6 +229,7 @@ namespace Host
 				price.mydelay = delay;
 				price.clip = Clip ("CoinTick", 2);
 				Source (price.gameObject);
+				price.gameObject.AddComponent<IsPlay> ();
 				typeof (Summary).GetField (label).SetValue (stats, price.GetComponent<UILabel> ());
 			}
 			var flicker = Enumerable.Range (0, 10).Select (n => "" + n * 111).ToArray ();

@@ -42,6 +42,7 @@ namespace Host
 
 			var splash = Obj<PreLoader> ("PreLoader");
 			Source (splash.gameObject);
+			splash.gameObject.AddComponent<IsPlay> ();
 			splash.Delay = 3;
 			splash.rightAnim = 0.5f;
 			splash.LeftAnim = 1;

@@ -1200,13 +1200,15 @@ public class RaceMenuBehaviour : MonoBehaviour {
 		menumanager.GarageMenuChild.GetComponent<GarageMenu>().ShowGarageMenu();
 		menumanager.CarsMenu.GetComponent<PurchaseCarMenu>().MenuButtons.SetActive(true);
 		menumanager.GarageMenuChild.GetComponent<GarageMenu>().myCarDetails.SetActive(true);
-		menumanager.currentmenuindex = MenuIndex.atGarageMenu;
 		switch(menumanager.currentmenuindex){
 			case MenuIndex.atBossRaceMenu:
 				menumanager.currentmenuindex = MenuIndex.atGrg_frm_BossRace;
 			break;
 			case MenuIndex.atRaceSubMenu:
 				menumanager.currentmenuindex = MenuIndex.atGrg_frm_RaceMenu;
+			break;
+			default:
+				menumanager.currentmenuindex = MenuIndex.atGarageMenu;
 			break;
 		}
 	}

@@ -23,10 +23,11 @@ namespace Tests
 
 			play.Restart ();
 			Assert.False (Play.Get<AudioManager> ().isFX);
-			Assert.DoesNotContain ("Music plays", play.Output.Substring (play.Output.LastIndexOf ("[scene] Garage")));
+			Assert.DoesNotContain ("[sound]", play.Output.Substring (play.Output.LastIndexOf ("[scene] Splash")));
 			play.StreetRace ();
 			Assert.False (Play.Find ("EngineAudio").GetComponent<AudioSource> ().enabled);
 			Assert.False (Play.Find ("FinishLine").GetComponent<AudioSource> ().enabled);
+			Assert.False (Play.Find ("Sparrow").GetComponent<AudioSource> ().enabled);
 
 			var loud = Play.Returning ();
 			Assert.Contains ("Fx plays Click", loud.Do ("tap CutomizeButton"));

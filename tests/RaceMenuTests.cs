@@ -61,6 +61,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheGarageOpenedFromABossRaceGoesBackToIt ()
+		{
+			var play = Returning (("Car_Falcon_isPurchased", 1), ("Player_C_CarID", 5));
+			play.Do ("tap RaceButton", "tap BossRaceButton", "wait 0.2", "tap FightButton", "tap GoToGarageButton");
+			Assert.True (Play.Shown ("GarageMenuChild"));
+			play.Do ("call MenuManager.BackButton");
+			Assert.False (Play.Shown ("GarageMenuChild"));
+			Assert.True (Play.Shown ("BossRaceMenu"));
+			Assert.Equal (MenuIndex.atBossRaceMenu, Play.Get<MenuManager> ().currentmenuindex);
+		}
+
+		[Fact]
 		public void ARankingRaceRacesTheRivalItNamesAndAWinLowersTheRank ()
 		{
 			var play = Returning ();
