@@ -10,11 +10,12 @@ namespace Host
 	/// <summary>
 	/// The player's commands, one a line: tap, press and release reach a widget as NGUI's touch
 	/// messages (and a button's onClick); call does what a button's onClick does; wait runs the
-	/// frames; show, prefs and quit. Each action takes one frame, as a touch does.
+	/// frames; enable switches an inactive object on, as the editor's active box does; show, prefs
+	/// and quit. Each action takes one frame, as a touch does.
 	/// </summary>
 	public static class Commands
 	{
-		public const string Help = "commands: tap NAME | press NAME | release NAME | call Component.Method [args] | call Object.Method [args] | wait SECONDS | show | prefs | quit";
+		public const string Help = "commands: tap NAME | press NAME | release NAME | call Component.Method [args] | call Object.Method [args] | enable NAME | wait SECONDS | show | prefs | quit";
 
 		/// <summary>Runs one command line; false when the game should end.</summary>
 		public static bool Execute (string line)
@@ -30,6 +31,11 @@ namespace Host
 			case "press": Touch (rest, go => go.SendMessage ("OnPress", true, SendMessageOptions.DontRequireReceiver)); break;
 			case "release": Touch (rest, go => go.SendMessage ("OnPress", false, SendMessageOptions.DontRequireReceiver)); break;
 			case "call": Call (words.Skip (1).ToArray ()); Engine.Frame (); break;
+			case "enable":
+				var off = Engine.AllObjects.FirstOrDefault (g => g.name == rest && !g.activeSelf);
+				if (off == null) Engine.Report ("host", "no inactive object named " + rest);
+				else off.SetActive (true);
+				Engine.Frame (); break;
 			case "wait": Engine.Run (float.Parse (rest, CultureInfo.InvariantCulture)); break;
 			case "show": Engine.Output.Write (Show ()); break;
 			case "prefs":
@@ -116,6 +122,9 @@ namespace Host
 				if (sprite.fillAmount < 1) details += " fill " + sprite.fillAmount.ToString ("0.00", CultureInfo.InvariantCulture);
 			}
 			if (go.GetComponent<Collider> () is Collider c && !c.isTrigger && !c.enabled) details += " (disabled)";
+			var turned = go.transform.localEulerAngles;
+			if (turned.x != 0 || turned.y != 0 || turned.z != 0) details += " turned " + turned;
+			if (go.GetComponent<AudioSource> () is AudioSource source && source.pitch != 1) details += " pitch " + source.pitch.ToString ("0.00", CultureInfo.InvariantCulture);
 			if (Kit.Clicks.TryGetValue (go, out var click)) details += " -> " + click.Method.DeclaringType.Name + "." + click.Method.Name;
 			return details;
 		}

@@ -55,8 +55,7 @@ namespace Tests
 		[Fact]
 		public void TheDeveloperSwitchWipesTheSave ()
 		{
-			new Play (("Coins", 500), ("isFirstRun", 0));
-			Play.Find ("DeleteAll").SetActive (true);
+			new Play (("Coins", 500), ("isFirstRun", 0)).Do ("enable DeleteAll");
 			Assert.False (PlayerPrefs.HasKey ("Coins"));
 			Assert.False (PlayerPrefs.HasKey ("isFirstRun"));
 		}
