@@ -99,6 +99,11 @@ namespace Tests
 			Assert.True (Play.Shown ("QuickBoostPopUp"));
 			Assert.False (Play.Shown ("OutOfCOinsPopUp"));
 			Assert.Equal (MenuIndex.atQuickBoost, Menu.currentmenuindex);
+
+			play.Do ("tap Boost_6_Races", "tap FreeCoinsButton", "tap BackButton");
+			Assert.True (Play.Shown ("RaceMenu"));
+			Assert.False (Play.Shown ("VideoAddViewPopUp"));
+			Assert.Equal (MenuIndex.atRaceMenu, Menu.currentmenuindex);
 		}
 
 		[Fact]
