@@ -55,7 +55,8 @@ namespace Host
 			car.VinylCost = new[] { 0, 300 * s, 500 * s, 3 * s, 5 * s };
 			car.RewardMoney = new[] { 0, 50 * s, 80 * s, 120 * s, 150 * s };
 			car.TireUpgrade_Cost = Stages (200 * s, 400 * s, 800 * s);
-			car.TireUpgrade_Value = Stages (4, 6, 8);
+			// A fifth entry: a body stage over 30 reads the tire entry past the current stage, maxed tires too.
+			car.TireUpgrade_Value = new[] { 0, 4, 6, 8, 10 };
 			car.NitrousUpgrade_Cost = Stages (300 * s, 600 * s, 900 * s);
 			car.NitrousUpgrade_Value = Stages (10, 15, 20);
 			car.ExhaustUpgrade_Cost = Stages (250 * s, 500 * s, 750 * s);

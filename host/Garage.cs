@@ -193,6 +193,9 @@ namespace Host
 				appear.AnimAppearSpeed = 1.5f;
 				appear.myDelay = 0.2f;
 				Fill (button);
+				// The panels that these two swap in are filled by their onClick.
+				if (kind == GameButtonBehaviour.MyButton.MyCar) Clicks[button.gameObject] = menu.ShowGarage;
+				if (kind == GameButtonBehaviour.MyButton.PurchaseCar) Clicks[button.gameObject] = menu.ShowCarDealer;
 			}
 		}
 
@@ -216,6 +219,9 @@ namespace Host
 			var buy = Button ("PurchaseButton", dealer.CarShowCaseMenu, false);
 			buy.AddComponent<ClickAudio> ().myaudio = MyAudio.CarPurchase;
 			dealer.PurchaseButton = buy;
+			// ShowCar hides MenuButtons on an unowned car, select buttons included.
+			dealer.SelectCarButton = Button ("SelectCarButton", dealer.MenuButtons, false);
+			dealer.SelectedCarButton = Button ("SelectedCarButton", dealer.MenuButtons, false);
 			Fill (dealer, dealer.CarShowCaseMenu);
 			Clicks[dealer.PurchaseButton] = Clicks[dealer.Pro_PurchaseButton] = dealer.PurchaseCar;
 			Clicks[dealer.SelectCarButton] = dealer.SelectCar;

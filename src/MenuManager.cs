@@ -298,6 +298,7 @@ public class MenuManager : MonoBehaviour {
 			MainMenu.SetActive (true);
 			currentmenuindex = MenuIndex.atRaceMenu;
 			break;
+		case MenuIndex.atShowRoom:
 		case MenuIndex.atPurchaseCarMenu:
 			
 			PurchaseCarMenu.SetActive (false);

@@ -12,7 +12,10 @@ namespace Tests
 		public void TheGarageBrowsesOnlyOwnedCarsAndSelectsOne ()
 		{
 			var play = Play.Returning (cars: new[] { 0, 2, 7 });
-			play.Do ("call MenuManager.ShowGarage", "call GarageMenu.NextCar");
+			play.Do ("tap MyCarButton");
+			Assert.Equal ("Sparrow", Play.Text ("CarName_Label"));
+			Assert.True (Play.Shown ("Car_Sparrow"));
+			play.Do ("call GarageMenu.NextCar");
 			Assert.Equal ("Comet", Play.Text ("CarName_Label"));
 			play.Do ("call GarageMenu.NextCar");
 			Assert.Equal ("Cobra", Play.Text ("CarName_Label"));
@@ -36,7 +39,10 @@ namespace Tests
 		public void TheDealerSellsForCoinsOrGoldAndRefusesAShortBalance ()
 		{
 			var play = Play.Returning (coins: 1500, gold: 12);
-			play.Do ("call MenuManager.ShowCarDealer", "call PurchaseCarMenu.NextCar", "tap PurchaseButton");
+			play.Do ("tap PurchaseCarButton");
+			Assert.Equal ("Sparrow", Play.Text ("CarName_Label"));
+			Assert.True (Play.Shown ("Car_Sparrow"));
+			play.Do ("call PurchaseCarMenu.NextCar", "tap PurchaseButton");
 			Assert.True (Car (1).isPurchased);
 			Assert.Equal (400, PlayerPrefs.GetInt ("Coins"));
 			Assert.Equal ("400", Play.Text ("CoinsLabel"));
@@ -59,6 +65,19 @@ namespace Tests
 			for (int i = 0; i < 4; i++) play.Do ("call PurchaseCarMenu.NextCar");
 			play.Do ("tap SelectCarButton");
 			Assert.Equal (4, PlayerPrefs.GetInt ("Player_C_CarID"));
+		}
+
+		[Fact]
+		public void TheDealerOffersNoSelectOnAnUnownedCar ()
+		{
+			var play = Play.Returning (cars: new[] { 0, 1 });
+			play.Do ("tap PurchaseCarButton", "call PurchaseCarMenu.NextCar");
+			Assert.True (Play.Shown ("SelectCarButton"));
+			play.Do ("call PurchaseCarMenu.NextCar");
+			Assert.False (Play.Shown ("SelectCarButton"));
+			Assert.False (Play.Shown ("SelectedCarButton"));
+			Assert.Contains ("nothing named SelectCarButton", play.Do ("tap SelectCarButton"));
+			Assert.Equal (0, PlayerPrefs.GetInt ("Player_C_CarID"));
 		}
 
 		[Fact]
@@ -127,6 +146,18 @@ namespace Tests
 			Assert.Equal (1, Car (0).Turbo_Stage);
 			Assert.Equal (50 + 9 + 9 / 3, Car (0).C_Car_Score);
 			Assert.Equal (230 + 15, Car (0).StockPower_Value);
+		}
+
+		[Fact]
+		public void ABodyStageOverMaxedTiresIsFittedAndPaid ()
+		{
+			var play = Play.Returning (coins: 5000);
+			play.Do ("tap UpgradeButton", "tap UpgradeSlot_Tire", "tap PurchaseButton", "tap PurchaseButton", "tap PurchaseButton");
+			Assert.Equal (3, Car (0).Tire_Stage);
+			var output = play.Do ("tap UpgradeSlot_Body", "tap PurchaseButton", "tap PurchaseButton", "tap PurchaseButton");
+			Assert.DoesNotContain ("[error]", output);
+			Assert.Equal (3, Car (0).Body_Stage);
+			Assert.Equal (5000 - 1400 - 1800, PlayerPrefs.GetInt ("Coins"));
 		}
 
 		[Fact]

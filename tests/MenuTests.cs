@@ -61,7 +61,7 @@ namespace Tests
 
 		[Theory]
 		[InlineData ("tap RaceButton", "MainMenu", MenuIndex.atMainMenu)]
-		[InlineData ("call MenuManager.ShowGarage", "MainMenu", MenuIndex.atMainMenu)]
+		[InlineData ("tap MyCarButton", "MainMenu", MenuIndex.atMainMenu)]
 		[InlineData ("tap UpgradeButton", "MainMenu", MenuIndex.atRaceMenu)]
 		[InlineData ("tap PurchaseCarButton", "MainMenu", MenuIndex.atRaceMenu)]
 		[InlineData ("tap CutomizeButton", "MainMenu", MenuIndex.atRaceMenu)]
@@ -70,7 +70,7 @@ namespace Tests
 		[InlineData ("tap RaceButton|tap MostWantedButton", "MainMenu", MenuIndex.atMainMenu)]
 		[InlineData ("tap RaceButton|call RaceMenuBehaviour.ShowMostwantedCriminal", "MostWantedMenu", MenuIndex.atRaceSubMenu)]
 		[InlineData ("tap RaceButton|call RaceMenuBehaviour.StreetRacePressed", "RaceMenu", MenuIndex.atRaceMenu)]
-		[InlineData ("call MenuManager.ShowGarage|tap CustomizeButton", "GarageMenuChild", MenuIndex.atGarageMenu)]
+		[InlineData ("tap MyCarButton|tap CustomizeButton", "GarageMenuChild", MenuIndex.atGarageMenu)]
 		[InlineData ("tap CutomizeButton|call CarCustomizeMenu._ToGarage", "CarCustomizeMenu", MenuIndex.atCustomizeMenu)]
 		[InlineData ("tap CutomizeButton|call CarCustomizeMenu._ToCarDealer", "CarCustomizeMenu", MenuIndex.atCustomizeMenu)]
 		[InlineData ("call MenuManager.ShowLocalStats", "MainMenu", MenuIndex.atMainMenu)]
