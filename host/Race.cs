@@ -44,8 +44,9 @@ namespace Host
 			enemyMeter.GasFill = Obj<UISprite> ("EnemyGasFill", enemyMeter.gameObject);
 			enemyMeter.GasFill.fillAmount = 0.25f;
 			enemyMeter.Needle = Obj ("EnemyNeedle", enemyMeter.gameObject).transform;
-			var timer = Obj<RaceTimer> ("RaceTimer", hud);
-			timer.myTimerLabel = Label ("TimerLabel", timer.gameObject, "00:00:00");
+			// The timer runs outside the HUD, which the camera trigger hides before the line.
+			var timer = Obj<RaceTimer> ("RaceTimer");
+			timer.myTimerLabel = Label ("TimerLabel", hud, "00:00:00");
 			meter.Timer = timer;
 			var playerPos = Obj<UISprite> ("PlayerPosition", hud);
 			var enemyPos = Obj<UISprite> ("EnemyPosition", hud);

@@ -64,7 +64,7 @@ public class Summary : MonoBehaviour
 			if (MissionManager.isGoldReward) {
 				tempint = PlayerPrefs.GetInt ("Gold");
 				Gold = Gold + 1 + MissionManager.GoldReward;
-				PlayerPrefs.SetInt ("Gold", tempint + Gold);
+				PlayerPrefs.SetInt ("Gold", tempint + 1 + MissionManager.GoldReward);
 				if (!GoldAppear) {
 					StartCoroutine (DelayEnable (3.5f, GoldCollectedObject));
 				}

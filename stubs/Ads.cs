@@ -1,6 +1,7 @@
 // Plain stand-ins for the two ad SDKs, AdMob (AndroidAdMob.Client) and Unity Ads
 // (UnityEngine.Advertisements). No ad network is reached: a requested interstitial loads at once,
-// a shown ad is reported on the output, and a rewarded video always finishes.
+// a shown ad is reported on the output, and a rewarded video always finishes: its result comes
+// when it closes, in the next frame.
 using System;
 using UnityEngine;
 
@@ -57,6 +58,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		static bool initialized;
+		static Action closed;
 
 		public static void Initialize (string gameId, bool testMode) => initialized = true;
 		public static bool IsReady () => initialized;
@@ -64,10 +66,25 @@ namespace UnityEngine.Advertisements
 
 		public static void Show (string placementId, ShowOptions options)
 		{
-			Engine.Report ("ad", "Unity Ads " + placementId + " shown and watched to the end");
-			options?.resultCallback?.Invoke (ShowResult.Finished);
+			Engine.Report ("ad", "Unity Ads " + placementId + " shown");
+			closed = () => {
+				Engine.Report ("ad", "Unity Ads " + placementId + " watched to the end");
+				options?.resultCallback?.Invoke (ShowResult.Finished);
+			};
 		}
 
-		internal static void Reset () => initialized = false;
+		/// <summary>The frame after Show: the video closes and its result is handed on.</summary>
+		internal static void Step ()
+		{
+			var close = closed;
+			closed = null;
+			try { close?.Invoke (); } catch (Exception e) { Engine.ReportException (e); }
+		}
+
+		internal static void Reset ()
+		{
+			initialized = false;
+			closed = null;
+		}
 	}
 }

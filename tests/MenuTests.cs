@@ -136,6 +136,9 @@ namespace Tests
 			Assert.Equal (1, PlayerPrefs.GetInt ("GameCount"));
 			Assert.True (Play.Shown ("GoldIcon"));
 			Assert.Equal ("1", Play.Text ("CoinLabel"));
+			// The video's result comes when it closes, after the count is reset: gold is not offered again.
+			Assert.Contains ("doesn't take touches now", regular.Do ("tap OkButton", "tap GoldRewardButton"));
+			Assert.Equal (2, PlayerPrefs.GetInt ("Gold"));
 		}
 
 		[Fact]

@@ -21,6 +21,8 @@ namespace Tests
 		{
 			PlayerPrefs.FilePath = null;
 			PlayerPrefs.DeleteAll ();
+			// A new start: the race set-up that the last session left is gone too.
+			foreach (var f in typeof (MissionManager).GetFields ()) f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
 			foreach (var (key, value) in save) Set (key, value);
 			UnityEngine.Random.InitState (7);
 			Engine.Output = output;

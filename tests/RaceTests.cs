@@ -109,7 +109,11 @@ namespace Tests
 			var play = Play.Returning ();
 			play.StreetRace ();
 			play.Drive (shifts: 0);
-			play.Do ("wait 45");
+			var timer = Play.Get<RaceTimer> ();
+			play.WaitFor (() => !timer.start);
+			// The time saved is the time at the line, not where the HUD went away before it.
+			Assert.InRange (Time.time - timer.starttime - timer.timecount, 0, 0.2f);
+			play.Do ("wait 5");
 			Assert.True (Play.Shown ("LoseSprite"));
 			Assert.False (MissionManager.isRaceWon);
 			Assert.Contains ("plays LoseClip", play.Output);
@@ -123,17 +127,25 @@ namespace Tests
 		}
 
 		[Theory]
-		[InlineData (999999, true)]
-		[InlineData (1000, false)]
-		public void ABetterTimeBeatsTheSeasonBestAndPaysGold (int best, bool beaten)
+		[InlineData (999999, true, false)]
+		[InlineData (1000, false, false)]
+		[InlineData (999999, true, true)]
+		public void ABetterTimeBeatsTheSeasonBestAndPaysGold (int best, bool beaten, bool goldRace)
 		{
 			var play = Play.Returning ();
 			PlayerPrefs.SetInt ("Season_1_Besttime", best);
-			play.StreetRace ();
+			if (goldRace) {
+				// Boss 2 pays a gold race's gold on top of the best time's.
+				PlayerPrefs.SetInt ("Level_1_CurrentOponent", 2);
+				play.Restart ();
+				play.Do ("tap RaceButton", "tap BossRaceButton", "tap FightButton", "wait 0.1");
+			} else play.StreetRace ();
 			play.Drive ();
 			play.Do ("wait 16");
 			Assert.Equal (beaten, PlayerPrefs.GetInt ("Season_1_Besttime") < best);
-			Assert.Equal (beaten ? 3 : 0, PlayerPrefs.GetInt ("Gold"));
+			int gold = (beaten ? 3 : 0) + (goldRace ? 1 : 0);
+			Assert.Equal ("" + gold, Play.Text ("GoldReward"));
+			Assert.Equal (gold, PlayerPrefs.GetInt ("Gold"));
 			Assert.Equal (beaten, Play.Find ("BestTimeObject").activeSelf);
 			Assert.False (MissionManager.isBestTime);
 		}

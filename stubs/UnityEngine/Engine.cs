@@ -89,6 +89,7 @@ namespace UnityEngine
 		{
 			Time.Advance (FixedStep);
 			fixedTime += FixedStep * Time.timeScale;
+			Advertisements.Advertisement.Step ();
 			RunStarts ();
 			while (fixedTime >= FixedStep - 1e-5f) {
 				fixedTime -= FixedStep;
