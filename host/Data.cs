@@ -45,7 +45,7 @@ namespace Host
 			car.C_Car_Score = 20 * s - 10 + 4 * k;
 			car.StockPower_Value = 100 + 40 * s + 10 * k;
 			car.StockeWeight_Value = 1400 - 50 * s - 10 * k;
-			car.StockGrip_Value = 50 + 5 * s + 2 * k;
+			car.StockGrip_Value = 100 + 5 * s + 2 * k;
 			car.StockGear_Value = 4 + s / 3;
 			car.StockColorID = i % 9;
 			car.VinylsColorID = new int[Vinyls];

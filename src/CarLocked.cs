@@ -154,6 +154,7 @@ public class CarLocked : MonoBehaviour
             else
             {
 				SelectLabel.text = "Select";
+				SelectButton.GetComponent<UIButton>().isEnabled = true;
             }
            
             // With no saved colour the material keeps whatever colour it already has.

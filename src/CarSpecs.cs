@@ -501,7 +501,7 @@ public class CarSpecs:MonoBehaviour{
 		PlayerPrefs.SetInt ("Car_" + CarName + "_Engine_StageLevel", Engine_Stage);
 		PlayerPrefs.SetInt ("Car_" + CarName + "_ Turbo_StageLevel", Turbo_Stage);
 		PlayerPrefs.SetInt ("Car_" + CarName + "_CurrentVinylID", CurrentVinylIndex);
-		VinylColorID=PlayerPrefs.GetInt("Car+"+CarName+"_VinylColorID");
+		VinylColorID=PlayerPrefs.GetInt("Car"+CarName+"_Vinyl_"+CurrentVinylIndex+"_ColourID");
 
 	}
 		

@@ -76,7 +76,7 @@ public class GameData : MonoBehaviour {
 	}
 	public void decCoin(int coin){
 		PlayerPrefs.SetInt(CurrentCoinsPref,CurrentCoins-coin);
-		CurrentGoldCoins=PlayerPrefs.GetInt(CurrentCoinsPref);
+		CurrentCoins=PlayerPrefs.GetInt(CurrentCoinsPref);
 		UserPrefRead();	
 		UpdateScore();
 	}

@@ -279,8 +279,9 @@ public class MyCarUpgradeMenu : MonoBehaviour {
 				Upg_Weight_Label.SetActive (true);
 				Upg_Weight_Label.GetComponent<UILabel> ().text = "" + cars_specs [C_CarID].BodyUpgrade_Value [C_Car_BodyStage + 1];
 				Weight_Inc_Effect.SetActive (true);
-				// Above 30, the grip label shows the tire's next-stage value minus 25. UpgradeCar
-				// subtracts the grip label text in the body case.
+				// At 30 or below the grip label holds 0; above 30 it shows the tire's next-stage value
+				// minus 25. UpgradeCar subtracts the grip label text in the body case.
+				Upg_Grip_Label.GetComponent<UILabel> ().text = "0";
 				if (cars_specs [C_CarID].BodyUpgrade_Value [C_Car_BodyStage + 1] > 30) {
 					Upg_Grip_Label.SetActive (true);
 					Upg_Grip_Label.GetComponent<UILabel> ().text = "" + (cars_specs [C_CarID].TireUpgrade_Value [C_Car_TireStage + 1]-25);
@@ -395,7 +396,7 @@ public class MyCarUpgradeMenu : MonoBehaviour {
 			if (C_Car_EngineStage < 3) {
 				if(datamanager.CheckCoinsStatus(cars_specs [C_CarID].EngineUpgrade_Cost [C_Car_EngineStage + 1])){
 					cars_specs [C_CarID].StockPower_Value = cars_specs [C_CarID].StockPower_Value + int.Parse (Upg_Power_Label.GetComponent<UILabel> ().text);
-					cars_specs [C_CarID].StockGrip_Value = cars_specs [C_CarID].StockGrip_Value + int.Parse (Upg_Grip_Label.GetComponent<UILabel> ().text);
+					cars_specs [C_CarID].StockGrip_Value = cars_specs [C_CarID].StockGrip_Value - int.Parse (Upg_Grip_Label.GetComponent<UILabel> ().text);
 					cars_specs [C_CarID].Engine_Stage++;
 					C_Car_EngineStage ++;
 					cars_specs [C_CarID].UpGrade_Car (Upgrade_Score);

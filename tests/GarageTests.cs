@@ -132,6 +132,7 @@ namespace Tests
 			Assert.Equal (600, PlayerPrefs.GetInt ("Coins"));
 			Assert.Equal ("50", Play.Text ("PlayerCarScoreLabel"));
 			Assert.Equal ("230", Play.Text ("C_Power_Label"));
+			Assert.Equal ("" + (105 - 3 * 25), Play.Text ("C_Grip_Label"));
 
 			play.Do ("tap UpgradeSlot_Turbo", "tap PurchaseButton");
 			Assert.Equal (1, Car (0).Turbo_Stage);
@@ -154,7 +155,10 @@ namespace Tests
 			var play = Play.Returning (coins: 5000);
 			play.Do ("tap UpgradeButton", "tap UpgradeSlot_Tire", "tap PurchaseButton", "tap PurchaseButton", "tap PurchaseButton");
 			Assert.Equal (3, Car (0).Tire_Stage);
-			var output = play.Do ("tap UpgradeSlot_Body", "tap PurchaseButton", "tap PurchaseButton", "tap PurchaseButton");
+			int grip = Car (0).StockGrip_Value;
+			var output = play.Do ("tap UpgradeSlot_Body", "tap PurchaseButton", "tap PurchaseButton");
+			Assert.Equal (grip, Car (0).StockGrip_Value);
+			output += play.Do ("tap PurchaseButton");
 			Assert.DoesNotContain ("[error]", output);
 			Assert.Equal (3, Car (0).Body_Stage);
 			Assert.Equal (5000 - 1400 - 1800, PlayerPrefs.GetInt ("Coins"));
@@ -190,6 +194,9 @@ namespace Tests
 			play.Do ("tap Legacy_Roadster/SelectButton");
 			Assert.Equal (1, PlayerPrefs.GetInt ("SelectedIndex"));
 			Assert.Equal ("Selected", Play.Text ("Legacy_Roadster/SelectLabel"));
+			Play.Find ("Legacy_HondaCivic").SetActive (false);
+			play.Do ("enable Legacy_HondaCivic", "tap Legacy_HondaCivic/SelectButton");
+			Assert.Equal (0, PlayerPrefs.GetInt ("SelectedIndex"));
 
 			play.Restart ();
 			Assert.False (Play.Shown ("Legacy_Roadster/BuyButton"));
