@@ -120,7 +120,7 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
 	/// <summary>
 	/// Copies the current car and opponent into MissionManager and hides the menu UI and both
-	/// cameras. The outcome stored is the isWin field.
+	/// cameras. The outcome stored is the win argument.
 	/// </summary>
 	void Play(bool win)
 	{
@@ -130,6 +130,7 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		MissionManager.EnemyIndex = level.CarsId [CurrentOponent];
 		MissionManager.EnemyCarScore = level.OponentRidelvl [CurrentOponent];
 		MissionManager.RaceReward = level.RaceReward [CurrentOponent];
+		isWin = win;
 		MissionManager.isWin = isWin;
 
 		CarSpecs MaxStage = carsmanager.cars_specs [carsmanager.C_CarID];

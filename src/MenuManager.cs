@@ -296,7 +296,7 @@ public class MenuManager : MonoBehaviour {
 			Menu_Cam.SetActive (false);
 			Rig_Cam.SetActive (false);
 			MainMenu.SetActive (true);
-			currentmenuindex = MenuIndex.atRaceMenu;
+			currentmenuindex = MenuIndex.atMainMenu;
 			break;
 		case MenuIndex.atShowRoom:
 		case MenuIndex.atPurchaseCarMenu:
@@ -306,7 +306,7 @@ public class MenuManager : MonoBehaviour {
 			carmanager.Dis_Cars ();
 			Menu_Cam.SetActive (false);
 			MainMenu.SetActive (true);
-			currentmenuindex = MenuIndex.atRaceMenu;
+			currentmenuindex = MenuIndex.atMainMenu;
 			break;
 		case MenuIndex.atCustomizeMenu:
 			CarCustomizeMenu.GetComponent<CarCustomizeMenu> ().OnCustomizeBack ();
@@ -315,7 +315,7 @@ public class MenuManager : MonoBehaviour {
 			carmanager.Dis_Cars ();
 			Menu_Cam.SetActive (false);
 			MainMenu.SetActive (true);
-			currentmenuindex = MenuIndex.atRaceMenu;
+			currentmenuindex = MenuIndex.atMainMenu;
 			break;
 		case MenuIndex.atQuickBoost:
 			
@@ -430,7 +430,7 @@ public class MenuManager : MonoBehaviour {
 					RaceMenu.SetActive(true);
 					break;
 				case MenuIndex.atRaceSubMenu:
-					BossRaceMenu.SetActive(true);
+					RaceSubMenu.SetActive(true);
 					break;
 				case MenuIndex.atStreetRaceMenu:
 					StreetRaceMenu.SetActive(true);
@@ -509,7 +509,7 @@ public class MenuManager : MonoBehaviour {
 			Rig_Cam.SetActive (false);
 			Menu_Cam.SetActive (true);
 			RaceMenu.SetActive (true);
-			currentmenuindex = MenuIndex.atBossRaceMenu;
+			currentmenuindex = MenuIndex.atRaceSubMenu;
 			break;
 
 		

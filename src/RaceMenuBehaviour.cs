@@ -768,9 +768,8 @@ public class RaceMenuBehaviour : MonoBehaviour {
 					MissionManager.EnemyIndex = EnemyID;
 				break;
 			}
-            // This second roll, C-20..C+9, is the score actually sent to the race and is separate
-            // from the one shown in the menu; with C_CarScore 100 it is 80-109.
-            int RandomEnemyScore = Random.Range((carsmanager.C_CarScore - 20), (carsmanager.C_CarScore + 10));
+            // The rival score shown in the menu is the one sent to the race.
+            int RandomEnemyScore = score;
             MissionManager.EnemyCarScore = RandomEnemyScore;
 			MissionManager.EnemyCarCategory = carsmanager.cars_specs[EnemyID].engineclass;
 			MissionManager.EnemyCarName = carsmanager.cars_specs[EnemyID].myName;

@@ -123,6 +123,13 @@ namespace Tests
 			Assert.Equal (Scenes.Race, anyway.Scene);
 			Assert.False (MissionManager.isWin);
 
+			var declined = Returning (("Level_1_CurrentOponent", 6));
+			declined.Do ("tap RaceButton", "tap BossRaceButton", "call BossRaceSubMenuBehaviour.PlayStreetRace");
+			Assert.True (Play.Get<BossRaceSubMenuBehaviour> ().isWin);
+			declined.Do ("call BossRaceSubMenuBehaviour.NoThanks", "call BossRaceSubMenuBehaviour.PlayBossRace");
+			Assert.False (MissionManager.isWin);
+			Assert.False (Play.Shown ("Menues"));
+
 			var near = Returning (("Level_1_CurrentOponent", 0));
 			near.Do ("tap RaceButton", "tap BossRaceButton");
 			Assert.True (Play.Shown ("_0_lvl_hurdle"));
