@@ -26,7 +26,7 @@ public class CarActivator : MonoBehaviour
 		// already loaded.
 		if (isAI) {
 			EnemyCar_ID = MissionManager.EnemyIndex;
-			isCop = false;
+			isCop = MissionManager.RaceType == "MostWanted";
 			Cars [EnemyCar_ID].SetActive (true);
 
             admanager = GameObject.FindWithTag("AdManager").GetComponent<AddManager>();

@@ -24,7 +24,7 @@ public class GasPedal : MonoBehaviour {
 			myMeter.padelShift = true;
 			myMeter.isAccel = true;
 			Player.Anim.GetComponent<Animation>()["CarStart"].speed =3;
-			Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime = Player.Anim.GetComponent<Animation>()["CarStart"].time;
+			Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime = Player.Anim.GetComponent<Animation>()["CarStart"].time / Player.Anim.GetComponent<Animation>()["CarStart"].length;
 			Player.Anim.GetComponent<Animation>().Play("CarStart");
 		}
 

@@ -24,7 +24,7 @@ public class UVAnimation : MonoBehaviour
 		index = index % (uvTileY * uvTileX);
 		
 		//  Size of every tile
-		size = new Vector2 (1.0f / uvTileY, 1.0f / uvTileX);
+		size = new Vector2 (1.0f / uvTileX, 1.0f / uvTileY);
 		
 		//  split into horizontal and vertical index
 		int uIndex = index % uvTileX;

@@ -20,6 +20,11 @@ namespace Tests
 			Assert.InRange (rig.localEulerAngles.y - turned, 19.9f, 20.1f);
 			Assert.NotEqual (offset.x + offset.y, background.GetTextureOffset ("_MainTex").x + background.GetTextureOffset ("_MainTex").y);
 			Assert.Equal (0.25f, background.GetTextureScale ("_MainTex").x);
+			var sheet = Play.Find ("MenuBackground").GetComponent<UVAnimation> ();
+			sheet.uvTileX = 8;
+			sheet.uvTileY = 2;
+			play.Do ("wait 0.1");
+			Assert.Equal ((0.125f, 0.5f), (background.GetTextureScale ("_MainTex").x, background.GetTextureScale ("_MainTex").y));
 
 			play.Do ("call MenuManager.ShowGarage");
 			var cam = Play.Find ("Rig_Cam");

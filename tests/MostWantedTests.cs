@@ -36,6 +36,7 @@ namespace Tests
 			play.Do ("tap Criminal_1/MyChasenow/FightButton", "wait 0.1");
 			Assert.Equal (Scenes.Race, play.Scene);
 			Assert.Equal ("MostWanted", MissionManager.RaceType);
+			Assert.True (CarActivator.isCop);
 			Assert.True (Play.Shown ("Cop_1"));
 			Assert.True (Play.Shown ("Rival_Hornet"));
 		}

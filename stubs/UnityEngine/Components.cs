@@ -101,6 +101,7 @@ namespace UnityEngine
 		public float speed = 1;
 		public float time;
 		public float normalizedTime;
+		public float length = 1;
 		public int layer;
 	}
 
