@@ -90,7 +90,7 @@ public class OponentsManager : MonoBehaviour
 		
 		// refresh files from date yesterday on
 		
-		if(FileStartDate.Day != DateTime.Now.Day)
+		if(FileStartDate.Date != DateTime.Now.Date)
 		{
 			OpenNewFile();
 			Sch_Notifications.ShowLocalNotification(1,"Furious Racing","New criminal file is available for chase",1);
@@ -283,7 +283,7 @@ public class OponentsManager : MonoBehaviour
 	public void ShowFileTimer()
 	{
 		
-		if(FileStartDate.Day != DateTime.Now.Day)
+		if(FileStartDate.Date != DateTime.Now.Date)
 		{
 			OpenNewFile();
 		}
@@ -332,6 +332,10 @@ public class OponentsManager : MonoBehaviour
 		
 		// Progress restarts at the first criminal before the three are unbusted and redrawn.
 		PlayerPrefs.SetInt("CurrentCriminalId", 1);// first criminal id
+		CurrentCriminal =  PlayerPrefs.GetInt("CurrentCriminalId");
+		Criminal_1.CurrentCriminalID = CurrentCriminal;
+		Criminal_2.CurrentCriminalID = CurrentCriminal;
+		Criminal_3.CurrentCriminalID = CurrentCriminal;
 		Criminal_1.UnbustCriminal();
 		Criminal_2.UnbustCriminal();
 		Criminal_3.UnbustCriminal();

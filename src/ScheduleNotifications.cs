@@ -75,8 +75,8 @@ public class ScheduleNotifications : MonoBehaviour
 		if (CriminalDelay >= DateTime.Now) {
 			
 			timeDifference = CriminalDelay.Subtract (DateTime.Now);
-			// Example: 1 h 2 min 5 s gives (1*60+2)*60+5 = 3725 seconds.
-			Time_Seconds = timeDifference.Hours * 60 + timeDifference.Minutes;
+			// Example: 1 h 2 min 5 s gives (1*60+2)*60+5 = 3725 seconds; a day counts 24 hours.
+			Time_Seconds = (timeDifference.Days * 24 + timeDifference.Hours) * 60 + timeDifference.Minutes;
 			Time_Seconds = Time_Seconds * 60 + timeDifference.Seconds;
             ShowLocalNotification(0, "Furious 8", "Criminal is available for chase!", Time_Seconds);
 		}
@@ -84,6 +84,7 @@ public class ScheduleNotifications : MonoBehaviour
 
 	public void FileNotification ()
 	{
+		if (PlayerPrefs.GetString ("CriminalFileEndDate") == string.Empty) return;
 		temp = Convert.ToInt64 (PlayerPrefs.GetString ("CriminalFileEndDate"));
 		FileDelay = DateTime.FromBinary (temp);
 		FileTimer = FileDelay.ToString ();
@@ -91,7 +92,7 @@ public class ScheduleNotifications : MonoBehaviour
 		if (FileDelay >= DateTime.Now) {
 			
 			timeDifference = FileDelay.Subtract (DateTime.Now);
-			Time_Seconds = timeDifference.Hours * 60 + timeDifference.Minutes;
+			Time_Seconds = (timeDifference.Days * 24 + timeDifference.Hours) * 60 + timeDifference.Minutes;
 			Time_Seconds = Time_Seconds * 60 + timeDifference.Seconds;
             ShowLocalNotification(1, "Furious 8", "New Criminal File is available!", Time_Seconds);
 		}

@@ -75,6 +75,17 @@ namespace Tests
 			Assert.Equal ("MyChasenow", Card (1));
 			Assert.Equal ("MyNotAvailable", Card (2));
 			Assert.True (Pending ("file is available") > 0);
+
+			var running = MostWanted (("CriminalFileDate", When (DateTime.Now)), ("CriminalFileEndDate", When (DateTime.Now.AddDays (1))),
+				("random1_criminal", 1), ("random2_criminal", 2), ("random3_criminal", 3), ("CurrentCriminalId", 2),
+				("1_isCriminalBusted", 1), ("1_CriminalBustedTime", When (DateTime.Now.AddHours (-1))));
+			var file = Play.Get<OponentsManager> ();
+			file.FileStartDate = yesterday;
+			file.FileEndDate = DateTime.Now.AddSeconds (-1);
+			Assert.DoesNotContain ("[error]", running.Do ("wait 1.5", "call MenuManager.BackButton", "tap RaceButton", "tap MostWantedButton", "wait 0.3"));
+			Assert.Equal (1, PlayerPrefs.GetInt ("CurrentCriminalId"));
+			Assert.Equal ("MyChasenow", Card (1));
+			Assert.Equal ("MyNotAvailable", Card (2));
 		}
 
 		[Fact]
