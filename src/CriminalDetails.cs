@@ -96,8 +96,7 @@ public class CriminalDetails : MonoBehaviour {
 
 		BustedDate=System.DateTime.Now;
 		// The key must hold a number written by DateTime.ToBinary, or Convert.ToInt64 throws.
-		long temp2 = System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalBustedTime"));
-		BustedDate = System.DateTime.FromBinary (temp2);
+		BustedDate = System.DateTime.FromBinary (System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalBustedTime")));
 
 		// ID 3 starts no timer, so its next_criminal is never used.
 		if (myID != 3) {
@@ -116,8 +115,7 @@ public class CriminalDetails : MonoBehaviour {
 		if (isBusted == false) {
 						PlayerPrefs.SetInt (myID + "_isCriminalTimer", 1);
 						PlayerPrefs.SetString (myID + "_CriminalAvailableTime", datetime.AddHours (3).ToBinary ().ToString ());
-			long temp = System.Convert.ToInt64 (PlayerPrefs.GetString (myID + "_CriminalAvailableTime"));
-						AvailableDate = System.DateTime.FromBinary (temp);
+						AvailableDate = System.DateTime.FromBinary (System.Convert.ToInt64 (PlayerPrefs.GetString (myID + "_CriminalAvailableTime")));
 						Sch_Notifications.CriminalDelay = AvailableDate;
 						timeDifference = AvailableDate.Subtract (System.DateTime.Now);
 						CriminalTimer = string.Format ("{0:D2}:{1:D2}:{2:D2}", timeDifference.Hours, timeDifference.Minutes, timeDifference.Seconds);
@@ -202,8 +200,7 @@ public class CriminalDetails : MonoBehaviour {
 			isTimer=false;
 			countdown=false;
 
-			long temp2 = System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalBustedTime"));
-			BustedDate = System.DateTime.FromBinary (temp2);
+			BustedDate = System.DateTime.FromBinary (System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalBustedTime")));
 			CriminalBustTime=string.Format ("{0:D2}:{1:D2}:{2:D2}", BustedDate.Hour,
 			                                BustedDate.Minute, BustedDate.Second);
 				}
@@ -213,8 +210,7 @@ public class CriminalDetails : MonoBehaviour {
 		{
 
 
-			long temp = System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalAvailableTime"));
-			AvailableDate = System.DateTime.FromBinary (temp);
+			AvailableDate = System.DateTime.FromBinary (System.Convert.ToInt64(PlayerPrefs.GetString (myID+"_CriminalAvailableTime")));
 			countdown=true;
 				}
 		else{

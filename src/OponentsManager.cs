@@ -67,11 +67,9 @@ public class OponentsManager : MonoBehaviour
 		{	
 			// Dates are stored as DateTime.ToBinary strings so FromBinary restores them with their
 			// kind.
-			long temp = Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate"));
-			FileStartDate = DateTime.FromBinary(temp);
+			FileStartDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate")));
 			
-			long temp1 = Convert.ToInt64(PlayerPrefs.GetString("CriminalFileEndDate"));
-			FileEndDate = DateTime.FromBinary(temp1);
+			FileEndDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("CriminalFileEndDate")));
 		}
 		else 
 		 {   
@@ -79,8 +77,7 @@ public class OponentsManager : MonoBehaviour
 			// File end date is just a day from current as is prefrd.
 			PlayerPrefs.SetString("CriminalFileDate", DateTime.Now.ToBinary().ToString());
 			// Reads back the value just written so FileStartDate matches the stored start exactly.
-			long temp = Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate"));
-			FileStartDate = DateTime.FromBinary(temp);
+			FileStartDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate")));
 			FileEndDate = FileStartDate.AddDays(1);
 			
 			PlayerPrefs.SetString("CriminalFileEndDate", FileEndDate.ToBinary().ToString());
@@ -253,8 +250,7 @@ public class OponentsManager : MonoBehaviour
 		{
 		case 1:
 			// Random.Range with int bounds excludes the maximum, so ids run 1..22.
-			int myrand1 = UnityEngine.Random.Range(1,23);
-			random1_criminal = myrand1;
+			random1_criminal = UnityEngine.Random.Range(1,23);
 			PlayerPrefs.SetInt("random1_criminal", random1_criminal);
 			break;
 			
@@ -316,8 +312,7 @@ public class OponentsManager : MonoBehaviour
 	{
 		PlayerPrefs.SetString("CriminalFileDate", DateTime.Now.ToBinary().ToString());
 		
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate"));
-		FileStartDate = DateTime.FromBinary(temp);
+		FileStartDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("CriminalFileDate")));
 		FileEndDate = FileStartDate.AddDays(1);
 		
 		PlayerPrefs.SetString("CriminalFileEndDate", FileEndDate.ToBinary().ToString());
