@@ -20,12 +20,9 @@ public class GameButtonBehaviour : MonoBehaviour {
 	void Awake(){
 		
 		// An object tagged "MenuManager" must exist when this Awake runs. FindGameObjectWithTag
-		// returns null otherwise, and the next line throws.
-		tempGO = GameObject.FindGameObjectWithTag ("MenuManager");
-	
-		menumanager = tempGO.GetComponent<MenuManager> ();
+		// returns null otherwise, and GetComponent throws.
+		menumanager = GameObject.FindGameObjectWithTag ("MenuManager").GetComponent<MenuManager> ();
 	}
-	GameObject tempGO;
 	void OnClick(){
 		switch (mybutton) {
 			
@@ -36,7 +33,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 				menumanager.Menu_Cam.SetActive(true);
 				// MyContentsToDisplay must be assigned before DisplayContents, which shows
 				// whatever it holds.
-				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GetComponent<MenuManager>().MenuRace;
+				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.MenuRace;
 				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 				menumanager.MenuRace.GetComponent<RaceMenuBehaviour>().StreetRaceMenuFocus();
 				
@@ -47,7 +44,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 			case MyButton.Cutomize:
 				menumanager.Menu_Cam.SetActive(false);
 				menumanager.Rig_Cam.SetActive(true);
-				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GetComponent<MenuManager>().CarCustomizeMenu;
+				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.CarCustomizeMenu;
 				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 				menumanager.currentmenuindex=MenuIndex.atCustomizeMenu;
 				menumanager.recentmenuindex=MenuIndex.atMainMenu;
@@ -57,9 +54,8 @@ public class GameButtonBehaviour : MonoBehaviour {
 
 				menumanager.Rig_Cam.SetActive(false);
 				menumanager.Menu_Cam.SetActive(true);
-				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GetComponent<MenuManager>().GarageMenu;
-				GameObject tempCarManager=GameObject.FindGameObjectWithTag("CarManager");
-				tempCarManager.GetComponent<CarsManager>().Dis_Cars();
+				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GarageMenu;
+				GameObject.FindGameObjectWithTag("CarManager").GetComponent<CarsManager>().Dis_Cars();
 				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 				menumanager.currentmenuindex=MenuIndex.atGarageMenu;
 				menumanager.recentmenuindex=MenuIndex.atMainMenu;
@@ -68,16 +64,15 @@ public class GameButtonBehaviour : MonoBehaviour {
 			case MyButton.Upgrade:
 				menumanager.Menu_Cam.SetActive(true);
 				menumanager.Rig_Cam.SetActive(false);
-				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GetComponent<MenuManager>().CarUpgradeMenu;
-				GameObject tempCarManager1=GameObject.FindGameObjectWithTag("CarManager");
-				tempCarManager1.GetComponent<CarsManager>().Dis_Cars();
+				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.CarUpgradeMenu;
+				GameObject.FindGameObjectWithTag("CarManager").GetComponent<CarsManager>().Dis_Cars();
 				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 				menumanager.currentmenuindex=MenuIndex.atCarUpgradeMenu;
 			break;
 			case MyButton.PurchaseCar:
 				menumanager.Menu_Cam.SetActive(false);
 				menumanager.Rig_Cam.SetActive(true);
-				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.GetComponent<MenuManager>().PurchaseCarMenu;
+				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().MyContentsToDisplay=menumanager.PurchaseCarMenu;
 				MyRtPrnt_MainMen.GetComponent<MyBehaviour>().DisplayContents();
 				menumanager.currentmenuindex=MenuIndex.atPurchaseCarMenu;
 				menumanager.recentmenuindex=MenuIndex.atMainMenu;				
@@ -102,7 +97,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 				menumanager.RankingMenu.SetActive(false);
 				menumanager.StreetRaceMenu.SetActive(false);
 				racemenu.StreetRaceMenu.SetActive(true);
-				racemenu.GetComponent<RaceMenuBehaviour>().SetSeasonsRanking();
+				racemenu.SetSeasonsRanking();
 				menumanager.RaceMenu.GetComponent<RaceMenuBehaviour>().PlayStreetRace();
 				menumanager.currentmenuindex=MenuIndex.atRaceSubMenu;
 				break;
@@ -112,7 +107,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 				menumanager.StreetRaceMenu.SetActive(false);
 				racemenu.RankingRaceMenu.SetActive(true);
 				
-				racemenu.GetComponent<RaceMenuBehaviour>().showRankingRaceMenu();
+				racemenu.showRankingRaceMenu();
 				menumanager.RaceMenu.GetComponent<RaceMenuBehaviour>().PlayRankingRace();
 				menumanager.currentmenuindex=MenuIndex.atRaceSubMenu;
 			break;
@@ -121,7 +116,7 @@ public class GameButtonBehaviour : MonoBehaviour {
 				menumanager.RankingMenu.SetActive(false);
 				menumanager.StreetRaceMenu.SetActive(false);
 				racemenu.Diffi_Score_Prnt.SetActive(false);
-				racemenu.GetComponent<RaceMenuBehaviour>().ShowFileTimer();
+				racemenu.ShowFileTimer();
 
 				menumanager.RaceMenu.GetComponent<RaceMenuBehaviour>().ShowMostwantedCriminal();
 				menumanager.currentmenuindex=MenuIndex.atRaceSubMenu;

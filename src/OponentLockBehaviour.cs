@@ -23,12 +23,11 @@ public class OponentLockBehaviour : MonoBehaviour
 	
 	public void EnableMainOponentAvatar()
 	{
-		int mycase = 0; 
 		// Opponent ids are 1-based: id 1..5 shows avatar slot 0..4, and any other id leaves all
 		// avatars hidden.
-		mycase = OponentsLevelSpecification[PlayerCurrentLevel-1].OponentsID[CurrentOponent];
+		int AvatarID = OponentsLevelSpecification[PlayerCurrentLevel-1].OponentsID[CurrentOponent];
 	
-		switch(mycase)
+		switch(AvatarID)
 		{
 		case 1: 
 			Stage_OponentMainAvatar[0].SetActive(true); 

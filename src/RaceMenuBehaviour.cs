@@ -619,8 +619,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
             MissionManager.EnemyCarScore = score;
             MissionManager.EnemyCarCategory = carsmanager.cars_specs[EnemyID].engineclass;
             MissionManager.EnemyCarName = carsmanager.cars_specs[EnemyID].myName;
-            CarSpecs PlayerCarSpec;
-            PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+            CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
             MissionManager.NitroStage = PlayerCarSpec.Nitrous_Stage;
             MissionManager.RaceReward = RideReward;
             int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
@@ -769,12 +768,10 @@ public class RaceMenuBehaviour : MonoBehaviour {
 				break;
 			}
             // The rival score shown in the menu is the one sent to the race.
-            int RandomEnemyScore = score;
-            MissionManager.EnemyCarScore = RandomEnemyScore;
+            MissionManager.EnemyCarScore = score;
 			MissionManager.EnemyCarCategory = carsmanager.cars_specs[EnemyID].engineclass;
 			MissionManager.EnemyCarName = carsmanager.cars_specs[EnemyID].myName;
-			CarSpecs PlayerCarSpec;
-			PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+			CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
 			MissionManager.NitroStage = PlayerCarSpec.Nitrous_Stage;
 			MissionManager.RaceReward = RideReward;
 			int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
@@ -784,7 +781,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
 
 			// A car at or above the rolled rival score always wins; below it the odds drawn in
 			// showRankingRaceMenu stand.
-			if(carsmanager.C_CarScore>=RandomEnemyScore){
+			if(carsmanager.C_CarScore>=score){
 				isWin = true;
 			}
 			MissionManager.isWin = isWin;
@@ -920,8 +917,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
 			}
 			MissionManager.isWin = isWin;
 		}
-		CarSpecs PlayerCarSpec;
-		PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+		CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
 		MissionManager.NitroStage = PlayerCarSpec.Nitrous_Stage;
 		int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
 		MissionManager.VinylReward = PlayerCarSpec.RewardMoney[CurrentVinylIndex];
@@ -979,7 +975,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
 				}
 				break;
 		}
-		return (MyReturn);
+		return MyReturn;
 	}
 	public void PlayBossRace(){
 		level.DifficulityLevelCalculation();
@@ -1127,8 +1123,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
 		// Most-wanted races are always marked as wins.
 		isWin = true;
 		MissionManager.isWin = isWin;
-		CarSpecs PlayerCarSpec;
-		PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+		CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
 		MissionManager.NitroStage = PlayerCarSpec.Nitrous_Stage;
 		int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
 		MissionManager.VinylReward = PlayerCarSpec.RewardMoney[CurrentVinylIndex];
@@ -1251,8 +1246,7 @@ public class RaceMenuBehaviour : MonoBehaviour {
 		RankingRaceMenu.SetActive(false);
 	}
 	public void EnableMainOponentAvatar(){
-		int AvatarID = 0;
-		AvatarID = level.OponentsID[CurrentOponent];
+		int AvatarID = level.OponentsID[CurrentOponent];
 		// OponentsID 1-5 maps to avatar slots 0-4; any other ID shows no avatar.
 		switch(AvatarID){
 		case 1:

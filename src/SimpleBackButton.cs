@@ -4,15 +4,13 @@ public class SimpleBackButton : MonoBehaviour
 {
 		public GameObject MyRootParent;
 		public bool isPopUp;
-		GameObject tempGO;
 		MenuManager menumanager;
 
 		void OnEnable ()
 		{
 				// Requires an active object tagged MenuManager; the lookup repeats on every
 				// enable.
-				tempGO = GameObject.FindGameObjectWithTag ("MenuManager");
-				menumanager = tempGO.GetComponent<MenuManager> ();
+				menumanager = GameObject.FindGameObjectWithTag ("MenuManager").GetComponent<MenuManager> ();
 		}
 
 		public void OnClick ()
