@@ -133,11 +133,11 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		isWin = win;
 		MissionManager.isWin = isWin;
 
-		CarSpecs MaxStage = carsmanager.cars_specs [carsmanager.C_CarID];
-		MissionManager.NitroStage = MaxStage.Turbo_Stage;
-		int CurrentVinylIndex = MaxStage.CurrentVinylIndex;
+		CarSpecs PlayerCarSpec = carsmanager.cars_specs [carsmanager.C_CarID];
+		MissionManager.NitroStage = PlayerCarSpec.Turbo_Stage;
+		int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
 		// RewardMoney is indexed by vinyl index, so it needs an entry for every vinyl.
-		MissionManager.VinylReward = MaxStage.RewardMoney [CurrentVinylIndex];
+		MissionManager.VinylReward = PlayerCarSpec.RewardMoney [CurrentVinylIndex];
 
 		menumanager.TopBar.SetActive (false);
 		menumanager.Menues.SetActive (false);
@@ -361,14 +361,14 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         // The integer Range max is exclusive, so a player score of 50 gives an enemy score of
         // 40–59.
-        int Temp = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
-        MissionManager.EnemyCarScore = Temp;
+        int RandomEnemyScore = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
+        MissionManager.EnemyCarScore = RandomEnemyScore;
 
 
         // Picks from 1–10. The player loses only on 3, 5 or 7, a 70% win chance.
-        int tempNum = Random.Range(1,11);
+        int WinChance = Random.Range(1,11);
 
-        if (tempNum != 3 && tempNum != 5 && tempNum != 7)
+        if (WinChance != 3 && WinChance != 5 && WinChance != 7)
         {
             isWin = true;
         }
@@ -379,12 +379,12 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         MissionManager.isWin = isWin;
 
-        CarSpecs MaxStage = carsmanager.cars_specs[carsmanager.C_CarID];
-        MissionManager.NitroStage = MaxStage.Turbo_Stage;
+        CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+        MissionManager.NitroStage = PlayerCarSpec.Turbo_Stage;
 
         // The higher reward applies when the enemy is more than 5 above the player. With a player
         // score of 50, an enemy of 56 pays 1625 and an enemy of 55 pays 1525.
-        if (carsmanager.C_CarScore < Temp-5)
+        if (carsmanager.C_CarScore < RandomEnemyScore-5)
         {
 
             MissionManager.RaceReward = 1625;
@@ -394,8 +394,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
             MissionManager.RaceReward = 1525;
         }
-        int CurrentVinylIndex = MaxStage.CurrentVinylIndex;
-        MissionManager.VinylReward = MaxStage.RewardMoney[CurrentVinylIndex];
+        int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
+        MissionManager.VinylReward = PlayerCarSpec.RewardMoney[CurrentVinylIndex];
 
     }
 
@@ -424,13 +424,13 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         }
 
-        int Temp = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
-        MissionManager.EnemyCarScore = Temp;
+        int RandomEnemyScore = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
+        MissionManager.EnemyCarScore = RandomEnemyScore;
 
 
-        int tempNum = Random.Range(1, 11);
+        int WinChance = Random.Range(1, 11);
 
-        if (tempNum != 3 && tempNum != 5 && tempNum != 7)
+        if (WinChance != 3 && WinChance != 5 && WinChance != 7)
         {
             isWin = true;
         }
@@ -441,11 +441,11 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         MissionManager.isWin = isWin;
 
-        CarSpecs MaxStage = carsmanager.cars_specs[carsmanager.C_CarID];
-        MissionManager.NitroStage = MaxStage.Turbo_Stage;
+        CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+        MissionManager.NitroStage = PlayerCarSpec.Turbo_Stage;
 
 
-        if (carsmanager.C_CarScore < Temp - 5)
+        if (carsmanager.C_CarScore < RandomEnemyScore - 5)
         {
 
             MissionManager.RaceReward = 1625;
@@ -455,8 +455,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
             MissionManager.RaceReward = 1525;
         }
-        int CurrentVinylIndex = MaxStage.CurrentVinylIndex;
-        MissionManager.VinylReward = MaxStage.RewardMoney[CurrentVinylIndex];
+        int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
+        MissionManager.VinylReward = PlayerCarSpec.RewardMoney[CurrentVinylIndex];
     }
 
     /// <summary>
@@ -483,13 +483,13 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         }
 
-        int Temp = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
-        MissionManager.EnemyCarScore = Temp;
+        int RandomEnemyScore = Random.Range(carsmanager.C_CarScore - 10, carsmanager.C_CarScore + 10);
+        MissionManager.EnemyCarScore = RandomEnemyScore;
 
 
-        int tempNum = Random.Range(1, 11);
+        int WinChance = Random.Range(1, 11);
 
-        if (tempNum != 3 && tempNum != 5 && tempNum != 7)
+        if (WinChance != 3 && WinChance != 5 && WinChance != 7)
         {
             isWin = true;
         }
@@ -500,11 +500,11 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
         MissionManager.isWin = isWin;
 
-        CarSpecs MaxStage = carsmanager.cars_specs[carsmanager.C_CarID];
-        MissionManager.NitroStage = MaxStage.Turbo_Stage;
+        CarSpecs PlayerCarSpec = carsmanager.cars_specs[carsmanager.C_CarID];
+        MissionManager.NitroStage = PlayerCarSpec.Turbo_Stage;
 
 
-        if (carsmanager.C_CarScore < Temp - 5)
+        if (carsmanager.C_CarScore < RandomEnemyScore - 5)
         {
 
             MissionManager.RaceReward = 1625;
@@ -514,8 +514,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 
             MissionManager.RaceReward = 1525;
         }
-        int CurrentVinylIndex = MaxStage.CurrentVinylIndex;
-        MissionManager.VinylReward = MaxStage.RewardMoney[CurrentVinylIndex];
+        int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
+        MissionManager.VinylReward = PlayerCarSpec.RewardMoney[CurrentVinylIndex];
     }
 
 
@@ -545,10 +545,10 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
 		isWin = false;
 		MissionManager.isWin = isWin;
 		
-		CarSpecs MaxStage = carsmanager.cars_specs [carsmanager.C_CarID];
-		MissionManager.NitroStage = MaxStage.Turbo_Stage;
-		int CurrentVinylIndex = MaxStage.CurrentVinylIndex;
-		MissionManager.VinylReward = MaxStage.RewardMoney [CurrentVinylIndex];
+		CarSpecs PlayerCarSpec = carsmanager.cars_specs [carsmanager.C_CarID];
+		MissionManager.NitroStage = PlayerCarSpec.Turbo_Stage;
+		int CurrentVinylIndex = PlayerCarSpec.CurrentVinylIndex;
+		MissionManager.VinylReward = PlayerCarSpec.RewardMoney [CurrentVinylIndex];
 		
 		menumanager.TopBar.SetActive (false);
 		menumanager.Menues.SetActive (false);
