@@ -84,8 +84,8 @@ public class BossRaceSubMenuBehaviour : MonoBehaviour
                 MyBossSpecifications oponentValues = MyLevel_Details[PlayerLevel-1];
                 OponentName.text = oponentValues.OponentsName[CurrentOponent];
                 RideName.text = string.Empty + oponentValues.OponentsRideName[CurrentOponent];
-                RideLevel.text =string.Empty + oponentValues.OponentRidelvl[CurrentOponent].ToString();
-                Age.text = string.Empty + oponentValues.OponentsAge[CurrentOponent].ToString();
+                RideLevel.text =string.Empty + oponentValues.OponentRidelvl[CurrentOponent];
+                Age.text = string.Empty + oponentValues.OponentsAge[CurrentOponent];
                 Profession.text = string.Empty + oponentValues.OponentsProfession[CurrentOponent];
                 DriveStyle.text = string.Empty + oponentValues.OponentsDriveStyle[CurrentOponent];
                 Strength.text = string.Empty + oponentValues.OponentsStrenght[CurrentOponent];

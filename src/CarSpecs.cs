@@ -432,8 +432,8 @@ public class CarSpecs:MonoBehaviour{
 	//Change Vinyl Color
 	public void VInylColorChange(int ColorID,int currentVinylindex)
 	{
-		PlayerPrefs.SetInt ("Car" + CarName + "_Vinyl_" + (currentVinylindex) + "_ColourID", ColorID);
-		VinylColorID = PlayerPrefs.GetInt ("Car" + CarName + "_Vinyl_" + (currentVinylindex) + "_ColourID");
+		PlayerPrefs.SetInt ("Car" + CarName + "_Vinyl_" + currentVinylindex + "_ColourID", ColorID);
+		VinylColorID = PlayerPrefs.GetInt ("Car" + CarName + "_Vinyl_" + currentVinylindex + "_ColourID");
 
 	}
 

@@ -96,11 +96,11 @@ public class GarageMenu : MonoBehaviour
 		CarName=carmanager.cars_specs[ID].myName;
 		CarName_Label.text=string.Empty+CarName;
 		
-		CarScore_Label.text=string.Empty+carmanager.cars_specs[ID].C_Car_Score.ToString();
-		CarPower_Label.text=string.Empty+carmanager.cars_specs[ID].StockPower_Value.ToString();
-		CarWeight_Label.text=string.Empty+carmanager.cars_specs[ID].StockeWeight_Value.ToString();
-		CarGrip_Label.text=string.Empty+carmanager.cars_specs[ID].StockGrip_Value.ToString();
-		CarGear_Label.text=string.Empty+carmanager.cars_specs[ID].StockGear_Value.ToString();
+		CarScore_Label.text=string.Empty+carmanager.cars_specs[ID].C_Car_Score;
+		CarPower_Label.text=string.Empty+carmanager.cars_specs[ID].StockPower_Value;
+		CarWeight_Label.text=string.Empty+carmanager.cars_specs[ID].StockeWeight_Value;
+		CarGrip_Label.text=string.Empty+carmanager.cars_specs[ID].StockGrip_Value;
+		CarGear_Label.text=string.Empty+carmanager.cars_specs[ID].StockGear_Value;
 		SelectedCarId=ID;
 
 
@@ -133,12 +133,10 @@ public class GarageMenu : MonoBehaviour
 	public void ShowCarVisuals(int ID)
 	{
 		int vinylIndex = carmanager.cars_specs [ID].CurrentVinylIndex;
-		int VnylColorID = carmanager.cars_specs [ID].VinylsColorID [vinylIndex];
-		Color decalColor = Colors [VnylColorID];
+		Color decalColor = Colors [carmanager.cars_specs [ID].VinylsColorID [vinylIndex]];
 		
 
-		int CarColorID = carmanager.cars_specs [ID].CarColorID;
-		carmanager.cars_specs [ID].mymaterial.color = Colors [CarColorID];
+		carmanager.cars_specs [ID].mymaterial.color = Colors [carmanager.cars_specs [ID].CarColorID];
 
 		if(vinylIndex==0) {
 			
@@ -147,7 +145,7 @@ public class GarageMenu : MonoBehaviour
 
 		} else {
 			carmanager.cars_specs [ID].mymaterial.SetFloat ("_decalPower", 1);
-			carmanager.cars_specs [ID].mymaterial.SetColor ("_DecalColor", Colors [carmanager.cars_specs [ID].VinylsColorID [vinylIndex]]);
+			carmanager.cars_specs [ID].mymaterial.SetColor ("_DecalColor", decalColor);
 		}
 
 
@@ -163,22 +161,22 @@ public class GarageMenu : MonoBehaviour
 	/// </summary>
 	public void NextCar()
 	{
-		int Temp=OnscreenCarId+1;
+		int CarId=OnscreenCarId+1;
 
 		while(!carfound)
 		{
-			if(Temp==carmanager.cars_specs.Length)
+			if(CarId==carmanager.cars_specs.Length)
 			{
-				Temp=0;
+				CarId=0;
 			}
 
-			if(carmanager.cars_specs[Temp].isPurchased)
+			if(carmanager.cars_specs[CarId].isPurchased)
 			{
-				OnscreenCarId=Temp;
+				OnscreenCarId=CarId;
 				carfound=true;
 			}
 
-			Temp=Temp+1;
+			CarId=CarId+1;
 		}
 
 		if(carfound)
@@ -200,22 +198,22 @@ public class GarageMenu : MonoBehaviour
 	/// </summary>
 	public void PrevCar()
 	{
-		int Temp=OnscreenCarId-1;
+		int CarId=OnscreenCarId-1;
 		
 		while(!carfound)
 		{
-			if(Temp<0)
+			if(CarId<0)
 			{
-				Temp=carmanager.cars_specs.Length-1;
+				CarId=carmanager.cars_specs.Length-1;
 			}
 			
-			if(carmanager.cars_specs[Temp].isPurchased)
+			if(carmanager.cars_specs[CarId].isPurchased)
 			{
-				OnscreenCarId=Temp;
+				OnscreenCarId=CarId;
 				carfound=true;
 			}
 			
-			Temp=Temp-1;
+			CarId=CarId-1;
 		}
 		
 		if(carfound)

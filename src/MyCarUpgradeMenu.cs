@@ -245,7 +245,7 @@ public class MyCarUpgradeMenu : MonoBehaviour {
 				Upg_Grip_Label.SetActive (true);
 				// This is a fixed grip figure, not taken from cars_specs. UpgradeCar parses it
 				// into StockGrip_Value.
-				Upg_Grip_Label.GetComponent<UILabel> ().text = "" + (25);
+				Upg_Grip_Label.GetComponent<UILabel> ().text = "25";
 				Grip_Dec_Effect.SetActive (true);
 				if (C_Car_EngineStage != 0) {
 					Upgrade_Score = EngineUpgrade;

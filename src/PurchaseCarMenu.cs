@@ -108,17 +108,15 @@ public class PurchaseCarMenu : MonoBehaviour
 	{	
 		// The vinyl index picks both its decal color id and its texture. Index 0 means no decal.
 		int CurrentVinylID = carmanager.cars_specs[ID].CurrentVinylIndex;
-		int tempID = carmanager.cars_specs[ID].VinylsColorID[CurrentVinylID];
-		Color mycolor =  Colors[tempID];
-		int temmp = carmanager.cars_specs[ID].CarColorID;
-		carmanager.cars_specs[ID].mymaterial.color = Colors[temmp];// this is my car color
+		Color decalColor =  Colors[carmanager.cars_specs[ID].VinylsColorID[CurrentVinylID]];
+		carmanager.cars_specs[ID].mymaterial.color = Colors[carmanager.cars_specs[ID].CarColorID];// this is my car color
 
 		if(CurrentVinylID == 0)
 		{carmanager.cars_specs[ID].mymaterial.SetFloat("_decalPower", 0f);}
 		else
 		{
 			carmanager.cars_specs[ID].mymaterial.SetFloat("_decalPower", 1f);
-			carmanager.cars_specs[ID].mymaterial.SetColor("_DecalColor", Colors[carmanager.cars_specs[ID].VinylsColorID[CurrentVinylID]]);
+			carmanager.cars_specs[ID].mymaterial.SetColor("_DecalColor", decalColor);
 		}
 
 		carmanager.cars_specs[ID].ShowTempTexture(carmanager.cars_specs[ID].myTextures[CurrentVinylID]);
