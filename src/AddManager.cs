@@ -183,13 +183,13 @@ public class AddManager : MonoBehaviour{
 		case ShowResult.Finished:
 
 			datamanager = GameObject.FindWithTag ("DataManager").GetComponent<GameData> ();
-			int TempRanNum=0;
+			int RewardCoins=0;
 			if (isGoldVideo == true) {
 				datamanager.IncGold (1);
 			} else {
 			 // The integer Range max is exclusive, so this grants 225 to 249 coins.
-			 TempRanNum = Random.Range (225, 250);
-				    datamanager.IncCoin (TempRanNum);
+			 RewardCoins = Random.Range (225, 250);
+				    datamanager.IncCoin (RewardCoins);
 			}
 			
 			// Deactivating and then reactivating makes the popup's OnEnable run again even if it
@@ -203,7 +203,7 @@ public class AddManager : MonoBehaviour{
 			if(isGoldVideo)
 				datamanager.menumanager.VideoAddViewPopUp.GetComponent<VideoAddReviewPopUp> ().ShowRewardCollected (true, 1);
 			else
-				datamanager.menumanager.VideoAddViewPopUp.GetComponent<VideoAddReviewPopUp> ().ShowRewardCollected (false,TempRanNum);
+				datamanager.menumanager.VideoAddViewPopUp.GetComponent<VideoAddReviewPopUp> ().ShowRewardCollected (false,RewardCoins);
 
 
 			break;

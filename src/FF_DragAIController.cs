@@ -200,11 +200,10 @@ public class FF_DragAIController : MonoBehaviour {
 	{
 
 		changeNow = true;
-		int shiftRand = 0;
 		// The integer Range excludes the top, giving 0 to 14. Easy is perfect 3/15, late 4/15,
 		// early 8/15. Medium is early 4/15, perfect 11/15. Boss is always perfect. With no flag
 		// set, the gear never advances.
-		shiftRand = Random.Range(0 ,15);
+		int shiftRand = Random.Range(0 ,15);
 		
 		if(isEasy)
 		{

@@ -27,11 +27,11 @@ public class RaceTimer : MonoBehaviour
             timecount = Time.time - starttime;
             // Example: 75.37 s gives minutes 1, seconds 15, third field (int)(753.7 % 10) = 3,
             // label "01:15:03", and TimeMiliSec 75370.
-            int minutes = (int)Mathf.Floor((timecount) / (60f));
-            int seconds = (int)((timecount) % 60f);
-            int milliSeconds = (int)(((timecount * 10f)) % 10f);
+            int minutes = (int)Mathf.Floor(timecount / 60f);
+            int seconds = (int)(timecount % 60f);
+            int tenths = (int)(timecount * 10f % 10f);
             TimeMiliSec = (int)(timecount * 1000f);
-            timeCounter = string.Format("{0:00}:{1:00}:{2:00}",minutes, seconds, milliSeconds); 
+            timeCounter = string.Format("{0:00}:{1:00}:{2:00}",minutes, seconds, tenths); 
             myTimerLabel.text = timeCounter;
 			}
 	}

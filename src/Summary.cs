@@ -31,7 +31,6 @@ public class Summary : MonoBehaviour
 	public GameObject GoldCollectedObject;
 	public int Gold;
 	bool isdone = false;
-	int temp = 0;
 	bool GoldAppear;
 
 	void OnEnable ()
@@ -40,31 +39,29 @@ public class Summary : MonoBehaviour
 		if (MissionManager.isRaceWon) {
 			EnemyWin.SetActive (false);
 			PlayerWin.SetActive (true);
-			int tempint = 0;
+			int perfectStartBonus = 0;
 			if (MissionManager.isPerfectStart) {
-				tempint = 30;
+				perfectStartBonus = 30;
 			}
 			// Example: vinyl 100, race 200, 3 perfect shifts and a perfect start give
 			// 100+200+45+30 = 375.
-			MissionManager.OverallScore = MissionManager.VinylReward + MissionManager.RaceReward + MissionManager.perfectShifts * 15 + tempint;
+			MissionManager.OverallScore = MissionManager.VinylReward + MissionManager.RaceReward + MissionManager.perfectShifts * 15 + perfectStartBonus;
 			RetryButton.SetActive (false);
 	
 			if (MissionManager.isBestTime) {
 				StartCoroutine (DelayEnable (2f, BestTimeObject));
 				// Cleared here so the best-time banner shows only for this race.
 				MissionManager.isBestTime = false;
-				tempint = PlayerPrefs.GetInt ("Gold");
 				Gold = Gold + 3 + MissionManager.GoldReward;
-				PlayerPrefs.SetInt ("Gold", tempint + Gold);
+				PlayerPrefs.SetInt ("Gold", PlayerPrefs.GetInt ("Gold") + Gold);
 				// Marks the gold pop-up as scheduled so the branch below does not schedule it
 				// again; reset after both branches.
 				GoldAppear = true;
 				StartCoroutine (DelayEnable (3.5f, GoldCollectedObject));
 			}
 			if (MissionManager.isGoldReward) {
-				tempint = PlayerPrefs.GetInt ("Gold");
 				Gold = Gold + 1 + MissionManager.GoldReward;
-				PlayerPrefs.SetInt ("Gold", tempint + 1 + MissionManager.GoldReward);
+				PlayerPrefs.SetInt ("Gold", PlayerPrefs.GetInt ("Gold") + 1 + MissionManager.GoldReward);
 				if (!GoldAppear) {
 					StartCoroutine (DelayEnable (3.5f, GoldCollectedObject));
 				}
@@ -76,13 +73,13 @@ public class Summary : MonoBehaviour
 			EnemyWin.SetActive (true);
 			PlayerWin.SetActive (false);
 			
-			temp = 0;
+			int perfectStartBonus = 0;
 			if (MissionManager.isPerfectStart) {
-				temp = 30;
+				perfectStartBonus = 30;
 			}
 			// A loss pays only for shifts and start, e.g. 2 shifts without a perfect start give
 			// 30.
-			MissionManager.OverallScore = MissionManager.perfectShifts * 15 + temp;
+			MissionManager.OverallScore = MissionManager.perfectShifts * 15 + perfectStartBonus;
 			RetryButton.SetActive (true);
 			
 		}
@@ -115,13 +112,10 @@ public class Summary : MonoBehaviour
 	public void Continue ()
 	{
 		
-		float temp = PlayerPrefs.GetFloat ("DistanceTravel");
 		// Added after every race, won or lost.
-		PlayerPrefs.SetFloat ("DistanceTravel", temp + 0.8046f);
-		int tempCoins = PlayerPrefs.GetInt ("Coins");
-		PlayerPrefs.SetInt ("Coins", tempCoins + MissionManager.OverallScore);
-		tempCoins = PlayerPrefs.GetInt ("Gold");
-		PlayerPrefs.SetInt ("Gold", tempCoins + MissionManager.GoldReward);
+		PlayerPrefs.SetFloat ("DistanceTravel", PlayerPrefs.GetFloat ("DistanceTravel") + 0.8046f);
+		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") + MissionManager.OverallScore);
+		PlayerPrefs.SetInt ("Gold", PlayerPrefs.GetInt ("Gold") + MissionManager.GoldReward);
 		
 		if (MissionManager.RaceType == "MostWanted" && MissionManager.isRaceWon) {
 			PlayerPrefs.SetInt (MissionManager.EnemyIndex + "_isCriminalBusted", 1);
@@ -131,25 +125,21 @@ public class Summary : MonoBehaviour
 		}
 		if (MissionManager.RaceType == "BossRace" && MissionManager.isRaceWon) {
 			PlayerPrefs.SetInt ("isLevel_" + MissionManager.PlayerLevel + "_Boss_" + MissionManager.CurrentOponent + "_Beated", 1);
-			tempCoins = 0;
-			tempCoins = PlayerPrefs.GetInt ("Level_" + MissionManager.PlayerLevel + "_CurrentOponent");
+			int currentOponent = PlayerPrefs.GetInt ("Level_" + MissionManager.PlayerLevel + "_CurrentOponent");
 			// Opponents advance up to 9; beating opponent 9 finishes the level instead, and season
 			// 3 does not raise CurrentLevel.
-			if (tempCoins != 9) {
-				PlayerPrefs.SetInt ("Level_" + MissionManager.PlayerLevel + "_CurrentOponent", tempCoins + 1);
+			if (currentOponent != 9) {
+				PlayerPrefs.SetInt ("Level_" + MissionManager.PlayerLevel + "_CurrentOponent", currentOponent + 1);
 			} else {
 				PlayerPrefs.SetInt ("isLevel_" + MissionManager.PlayerLevel + "_finished", 1);
 				if (MissionManager.SelectedSeason != 3) {
-					int C_level = PlayerPrefs.GetInt ("CurrentLevel");
-					PlayerPrefs.SetInt ("CurrentLevel", C_level + 1);
+					PlayerPrefs.SetInt ("CurrentLevel", PlayerPrefs.GetInt ("CurrentLevel") + 1);
 				}
 			}
 		}
 
 		if (MissionManager.RaceType == "RankingRace" && MissionManager.isRaceWon) {
-			tempCoins = 0;
-			tempCoins = PlayerPrefs.GetInt ("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel");
-			PlayerPrefs.SetInt ("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", tempCoins - 1);
+			PlayerPrefs.SetInt ("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel", PlayerPrefs.GetInt ("Season_" + MissionManager.SelectedSeason + "_RankingRaceLevel") - 1);
 			PlayerPrefs.SetInt ("isRankingtRacePlayed", 1);
 		}
 		if (MissionManager.RaceType == "StreetRace" && MissionManager.isRaceWon) {
@@ -163,10 +153,10 @@ public class Summary : MonoBehaviour
 	{
 
 		if (MissionManager.RaceType != "BossRace") {
-			int temp = Random.Range (0, 20);
+			int WinChance = Random.Range (0, 20);
 			// 8 of 20 values set isWin, so a non-boss retry wins 40% of the time; boss retries
 			// keep the previous isWin.
-			if (temp == 3 || temp == 6 || temp == 9 || temp == 11 || temp == 14 || temp == 16 || temp == 17 || temp == 18) {
+			if (WinChance == 3 || WinChance == 6 || WinChance == 9 || WinChance == 11 || WinChance == 14 || WinChance == 16 || WinChance == 17 || WinChance == 18) {
 				MissionManager.isWin = true;
 					
 			} else {
