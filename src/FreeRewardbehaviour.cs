@@ -4,7 +4,6 @@ public class FreeRewardbehaviour : MonoBehaviour
 {
 	public MenuManager menumanager;
 	public CarsManager carsmanager;
-	private GameObject tempGO;
 	public bool isTopBar;
 	
 	void OnClick ()

@@ -42,14 +42,14 @@ public class RaceTimer : MonoBehaviour
 		if (MissionManager.RaceType != "FirstRun") {
 			if (MissionManager.isRaceWon) {
 				PlayerPrefs.SetString ("Car+" + MissionManager.PlayerCarName + "_LastRunTime", timeCounter);
-				int tempTime = PlayerPrefs.GetInt ("Season_" + MissionManager.SelectedSeason + "_Besttime");
+				int bestTime = PlayerPrefs.GetInt ("Season_" + MissionManager.SelectedSeason + "_Besttime");
 				// A missing key reads as 0, so 0 means no best time yet; a first best is saved
 				// without setting isBestTime.
-				if (tempTime == 0) {
+				if (bestTime == 0) {
 					PlayerPrefs.SetInt ("Season_" + MissionManager.SelectedSeason + "_Besttime", TimeMiliSec);
 					PlayerPrefs.SetString ("Season_" + MissionManager.SelectedSeason + "_BesttimeString", timeCounter);
 				} else {
-					if (TimeMiliSec < tempTime) {
+					if (TimeMiliSec < bestTime) {
 						PlayerPrefs.SetInt ("Season_" + MissionManager.SelectedSeason + "_Besttime", TimeMiliSec);
 						PlayerPrefs.SetString ("Season_" + MissionManager.SelectedSeason + "_BesttimeString", timeCounter);
 						MissionManager.isBestTime = true;
